@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a three-day coin streak on wake. Progress lives in PlayerPrefs, so it survives restarts.
+/// </summary>
+public class DailyRewardManager : MonoBehaviour {
+	public GameObject root;
+
+	public RewardItemController day1;
+	public RewardItemController day2;
+	public RewardItemController day3;
+
+	private int OpenedDay {
+		get { return PlayerPrefs.GetInt("opened_day_reward", 0); }
+		set { PlayerPrefs.SetInt("opened_day_reward", value); }
+	}
+
+	private long LastCheckedTime {
+		get {
+			string val = PlayerPrefs.GetString("reward_lst_time_checked", "0");
+			long r = System.Convert.ToInt64(val);
+			return r;
+		}
+		set {
+			string v = value.ToString("G");
+			PlayerPrefs.SetString("reward_lst_time_checked", v);
+		}
+	}
+
+
+	private void Awake () {
+		// On first launch this stores the current time, so the first check measures from now.
+		if (LastCheckedTime == 0) LastCheckedTime = Velnotia.TimelineUtils.CurrentTimeMilis();
+		CheckTimer();
+	}
+
+	private void CheckTimer () {
+		long currentTime = Velnotia.TimelineUtils.CurrentTimeMilis();
+		long dif = currentTime - LastCheckedTime;
+
+		// 86400000 ms is one day, so this is 172800000.
+		const int day2 = 86400000 * 2;
+
+		// Within a day of the last claim, only a streak at OpenedDay 0 pays out. Otherwise nothing
+		// is shown.
+		if (dif < 86400000) {
+			if (OpenedDay == 0) RewardUser(); 
+			else { return; }
+		}
+		else if (dif >= 86400000 && dif < day2) {
+			RewardUser();
+		}
+		else if (dif > day2) {
+			// After more than two days the streak restarts from the first day.
+			OpenedDay = 0;
+			RewardUser();
+		}
+	}
+
+	/// <summary>
+	/// Each claim moves OpenedDay 0 to 1 to 2 and back to 0, and stamps the time so the next check
+	/// measures from this claim.
+	/// </summary>
+	private void RewardUser () {
+		root.SetActive(true);
+		if (OpenedDay == 0) {
+			day1.UnlockReward();
+			OpenedDay = 1;
+			LastCheckedTime = Velnotia.TimelineUtils.CurrentTimeMilis();
+			RpgData.AddCoins(day1.Reward);
+		}
+		else if (OpenedDay == 1) {
+			day1.AlreadyUnlockedReward();
+			day2.UnlockReward();
+			OpenedDay = 2;
+			LastCheckedTime = Velnotia.TimelineUtils.CurrentTimeMilis();
+			RpgData.AddCoins(day2.Reward);
+		}
+		else if (OpenedDay == 2) {
+			day1.AlreadyUnlockedReward();
+			day2.AlreadyUnlockedReward();
+			day3.UnlockReward();
+			OpenedDay = 0;
+			LastCheckedTime = Velnotia.TimelineUtils.CurrentTimeMilis();
+			RpgData.AddCoins(day3.Reward);
+		}
+	}
+}

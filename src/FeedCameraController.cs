@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class FeedCameraController : FlyingCamera {
+    #region implemented abstract members of  FlyingCamera
+
+    public GameObject particles;
+
+    float sessionProgress = 0.34f;
+    float sessionProgressDelta = 0.5f;
+
+    public override void OnEnableCallBack ()
+    {
+        CanvasController.Instance.SetProgressBarHappiness (sessionProgress);
+
+        FeedController.Instance.OnEat += Eat;
+        FeedController.Instance.InitMeatSprite ();
+    }
+
+    void Eat()
+    {
+        // Scaled by frame time, this fills 0.5 per second of eating, so starting from 0.34 the bar
+        // is full after about 1.3 s.
+        sessionProgress += sessionProgressDelta * Time.deltaTime;
+
+        CubesManager.Instance.CurrentCub.Chew ();
+
+        if(sessionProgress >= 1.0f)
+        {
+            // Once the bar is full, every Eat call spawns another particles instance.
+            Instantiate (particles);
+        }
+    }
+
+    void OnDisable()
+    {
+        // Sessions after the first start at 0.3.
+        sessionProgress = 0.3f;
+        FeedController.Instance.OnEat -= Eat;
+    }
+
+    #endregion
+}

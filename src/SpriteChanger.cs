@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Image))]
+public class SpriteChanger : MonoBehaviour
+{
+    private Image _img;
+
+    public Sprite Active;
+    public Sprite Pressed;
+
+    /// <summary>
+    /// Reset to true on each enable, without changing the shown sprite.
+    /// </summary>
+    bool _active = true;
+
+    void OnEnable()
+    {
+        _active = true;
+    }
+
+    void Start()
+    {
+        _img = GetComponent<Image>();
+    }
+
+    public void Press()
+    {
+        // Each press toggles between the two sprites; _img is set in Start, so a press before
+        // Start throws.
+        _img.sprite = _active ? Pressed : Active;
+        _active = !_active;
+    }
+}

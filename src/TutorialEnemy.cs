@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TutorialEnemy : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
