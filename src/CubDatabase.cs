@@ -83,6 +83,7 @@ public class CubDatabase
         CubData data = GetCubDataInternal(id);
         data.cubName = name;
         cubData.Add(id, data);
+        SaveCub(data);
 
         return data;
     }

@@ -257,7 +257,8 @@ public class CubSystem
 
             #region update progress
 
-            if (data.progress < 1.0f)
+            // Skipped when no time has passed: the timelines would be empty.
+            if (data.progress < 1.0f && currentTime > data.lastTime)
             {
 
                 float progressSpeedPerMilis = CubConfig.ProgressSpeedPerSecond / 1000.0f;

@@ -30,9 +30,9 @@ public class DailyRewardManager : MonoBehaviour {
 
 
 	private void Awake () {
-		// On first launch this stores the current time, so the first check measures from now.
-		if (LastCheckedTime == 0) LastCheckedTime = Velnotia.TimelineUtils.CurrentTimeMilis();
-		CheckTimer();
+		// The first launch pays day 1 at once; RewardUser stores the time the next check measures from.
+		if (LastCheckedTime == 0) RewardUser();
+		else CheckTimer();
 	}
 
 	private void CheckTimer () {
@@ -42,11 +42,9 @@ public class DailyRewardManager : MonoBehaviour {
 		// 86400000 ms is one day, so this is 172800000.
 		const int day2 = 86400000 * 2;
 
-		// Within a day of the last claim, only a streak at OpenedDay 0 pays out. Otherwise nothing
-		// is shown.
+		// Within a day of the last claim nothing is shown.
 		if (dif < 86400000) {
-			if (OpenedDay == 0) RewardUser(); 
-			else { return; }
+			return;
 		}
 		else if (dif >= 86400000 && dif < day2) {
 			RewardUser();

@@ -83,5 +83,14 @@ public class DialogAction : MonoBehaviour
   private void Start()
   {
     sign.SetActive(true);
+    DialogController.Instance.OnDialogEnded += DialogOver;
+  }
+
+  private void OnDestroy()
+  {
+    if (DialogController.Instance != null)
+    {
+      DialogController.Instance.OnDialogEnded -= DialogOver;
+    }
   }
 }

@@ -31,7 +31,8 @@ public class DoorOpener : MonoBehaviour
 
     /// <summary>
     /// Each frame the door turns by angle times deltaTime, and that amount is taken off the
-    /// remaining angle. At 90 degrees and a 0.02 s frame it turns 1.8 and 88.2 remain.
+    /// remaining angle. The left door swings the other way, so leftAngle is negative: at -90
+    /// degrees and a 0.02 s frame it turns -1.8 and -88.2 remain.
     /// </summary>
     private IEnumerator openLeftDoor()
     {

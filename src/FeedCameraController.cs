@@ -21,6 +21,7 @@ public class FeedCameraController : FlyingCamera {
         // Scaled by frame time, this fills 0.5 per second of eating, so starting from 0.34 the bar
         // is full after about 1.3 s.
         sessionProgress += sessionProgressDelta * Time.deltaTime;
+        CanvasController.Instance.SetProgressBarHappiness (sessionProgress);
 
         CubesManager.Instance.CurrentCub.Chew ();
 

@@ -198,7 +198,7 @@ public class MobAi : IGrabbable
         position.y = Terrain.activeTerrain.SampleHeight(position);
         transform.position = position;
         // The dropped body gets a fresh 60 second timer before it is hidden.
-        StartCoroutine(HideBodyIn(TimeHideUneatenEnemy));
+        _hideBodyCoroutine = StartCoroutine(HideBodyIn(TimeHideUneatenEnemy));
     }
 
     public void MakePeaceful()
@@ -209,6 +209,10 @@ public class MobAi : IGrabbable
     private void OnTakeDamage()
     {
         _isAgressive = true;
+        if (_hpBar != null)
+        {
+            _hpBar.SetHealthLevel(_liveSys.getHealthLevel());
+        }
     }
 
     private void OnRewardQuestItem()

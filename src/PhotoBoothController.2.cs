@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.IO;
 using UnityEngine.UI;
 
 /// <summary>
@@ -197,7 +198,11 @@ public class PhotoBoothController : MonoBehaviour
         Sprite tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, 400, 400), new Vector2(0, 0));
 
         picData.sprite = tempSprite; 
-        
+
+        // Kept in the gallery store: the image file, then its id.
+        int picId = PhotoBoothDb.NewPicId++;
+        File.WriteAllBytes(PhotoBoothDb.GetPathForId(picId), _screenShot.EncodeToJPG());
+        PhotoBoothDb.AddPicId(picId);
 	}
 
 	private TripodController HitTripod()

@@ -82,7 +82,7 @@ public class PhotoBoothDb
         return res;
     }
 
-    static void AddPicId(int id)
+    public static void AddPicId(int id)
     {
         // Appends without any check, so adding an existing id stores it twice.
         PicIdsList += id + ";";

@@ -21,7 +21,7 @@ public class PowerUpButtonRuleController : ActionButtonRule
     public override void InitOnStart()
     {
         EnableButton(IsAllowedToUseSkill());
-        // Mana is unsubscribed in OnDisable, but the level-up subscription stays.
+        // Both stay subscribed while the button is hidden; mana is dropped only in OnDestroy.
         RpgPlayerController.Instance.OnManaLevelChanged += OnManaLevelChanged;
         RpgPlayerController.Instance.RPGSYS.OnLevelUp += OnLevelUp;
     }
@@ -46,7 +46,7 @@ public class PowerUpButtonRuleController : ActionButtonRule
         return RpgPlayerController.Instance.RPGSYS.CurrentLevel >= LevelToAllowedUseThisSkill;
     }
 
-    private void OnDisable()
+    private void OnDestroy()
     {
         RpgPlayerController.Instance.OnManaLevelChanged -= OnManaLevelChanged;
     }

@@ -5,6 +5,12 @@ using UnityEngine;
 [System.Serializable]
 public class Quest {
 	
+	public enum QuestType
+	{
+		QUEST_COLLECT,
+		DIALOG
+	}
+
 	/// <summary>
 	/// Keys the saved state and item counts, so changing it drops earlier progress for this quest.
 	/// </summary>

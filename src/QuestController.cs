@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Tapjoy;
 
 /// <summary>
 /// Singleton that runs one quest at a time from QuestData and keeps its index, state and item
@@ -118,6 +117,11 @@ public class QuestController : MonoBehaviour {
 	/// </summary>
 	public void SetCurrentQuestState (QuestState state)
 	{
+		// After the last quest is closed there is no current quest left to change.
+		if (CurrentQuest == null) {
+			return;
+		}
+
 		// check message
 		if (state == QuestState.QUEST_COMPLETED) {
 			

@@ -12,5 +12,8 @@ public class QuestItem : MonoBehaviour
 
         if (SimpleQuestSystem.Instance != null)
             SimpleQuestSystem.Instance.RegisterItem(name);
+
+        if (QuestController.Instance != null && QuestController.Instance.CurrentQuest != null)
+            QuestController.Instance.CheckInItem(name);
     }
 }

@@ -9,6 +9,7 @@ public class RateController : MonoBehaviour
     {
         // Instance stays null until Start, so Awake code elsewhere cannot use it.
         Instance = this;
+        TryRateGame();
     }
 
     public void RejectToRate()

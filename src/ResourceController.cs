@@ -1,6 +1,5 @@
 using Velnotia;
 using Velnotia.Notifications;
-using Velnotia.RapidIOS;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Velnotia.Animation;
 using Velnotia;
-using Velnotia.View;
 
 /// <summary>
 /// Confirms or cancels a restart after a graphics quality change in the settings window.

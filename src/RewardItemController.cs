@@ -17,7 +17,6 @@ public class RewardItemController : MonoBehaviour {
 	}
 
 	public void UnlockReward() {
-		RpgData.AddCoins(Reward);
 		lockSystemAnimator.SetInteger("lockState", 1);
 		coinTextAnimator.SetInteger("lockState", 1);
 		lockAnimator.SetInteger("lockState", 1); 

@@ -356,10 +356,10 @@ public class RpgPlayerController : MonoBehaviour
 
     public void FindPets()
     {
-        // Only pets that are enabled at this moment are collected.
+        // Only pets that are enabled at this moment are collected, each once.
         foreach (var pet in FindObjectsOfType<PetAi>())
         {
-            if (pet.enabled)
+            if (pet.enabled && !_pets.Contains(pet))
                 _pets.Add(pet);
         }
         _pets.RemoveAll(t => t == null);

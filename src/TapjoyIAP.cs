@@ -1,8 +1,4 @@
 using UnityEngine;
-using RProgress;
-using RProgress.UI;
-using Fyber;
-using FyberPlugin;
 
 /// <summary>
 /// Only a placeholder method with an empty body.

@@ -72,8 +72,10 @@ public class WheelController : MonoBehaviour
             sectorLabels[i].text = sectorWins[i].ToString();
         }
 
-        // If the key is missing, the last time reads as now, so the first launch grants no refill.
-        // The player starts with the default count of 3 instead.
+        // The first launch grants no refill: the player starts with the default count of 3, and
+        // the time is stored so the first refill comes 8 h later.
+        if (!PlayerPrefs.HasKey(LastFreeSpinTime))
+            LastSpinTimeMilis = CurrentTimeMilis();
         if (CurrentTimeMilis() - LastSpinTimeMilis > DayTimeSpan)
         {
             LastSpinTimeMilis = CurrentTimeMilis();

@@ -1,4 +1,3 @@
-using Pathfinding;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -46,6 +45,9 @@ namespace Velnotia
         private void Start ()
         {
             InitFamilyState ();
+            // The player's Start may have looked for pets before these were spawned.
+            if (RpgPlayerController.Instance != null)
+                RpgPlayerController.Instance.FindPets ();
         }
 
         public void RespawnCheetahsInGame()

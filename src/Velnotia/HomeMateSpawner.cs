@@ -20,6 +20,9 @@ namespace Velnotia
             if (RpgData.FindMate)
             {
                 CreateAlreadyFoundMate ();
+                // The player's Start may have looked for pets before the mate was spawned.
+                if (RpgPlayerController.Instance != null)
+                    RpgPlayerController.Instance.FindPets ();
             }
         }
 

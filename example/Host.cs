@@ -1,0 +1,137 @@
+// Small helpers the host's scene builders and commands share: finding objects by name, the blank
+// placeholder routine for references a builder leaves unset, and the text and player commands.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Host
+{
+	/// <summary>The active object of that name (the last one made, as it is the one on top).</summary>
+	public static GameObject Find(string name)
+	{
+		GameObject found = null;
+		foreach (var t in Resources.FindObjectsOfTypeAll<Transform>())
+			if (t && t.name == name && t.gameObject.activeInHierarchy) found = t.gameObject;
+		return found;
+	}
+
+	/// <summary>Any object of that name made so far, active or not (for wiring one area's objects to another's).</summary>
+	public static GameObject Named(string name)
+	{
+		GameObject found = null;
+		foreach (var t in Resources.FindObjectsOfTypeAll<Transform>())
+			if (t && t.name == name) found = t.gameObject;
+		return found;
+	}
+
+	/// <summary>A new object with these components, under parent (kept inactive when active is false).</summary>
+	public static GameObject Make(string name, Transform parent = null, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (!active) go.SetActive(false);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	public static T Add<T>(string name, Transform parent = null, bool active = true) where T : Component
+	{
+		return Make(name, parent, active).AddComponent<T>();
+	}
+
+	/// <summary>A UI text object named name, showing text.</summary>
+	public static Text Label(string name, Transform parent, string text = "")
+	{
+		var t = Add<Text>(name, parent);
+		t.text = text;
+		return t;
+	}
+
+	/// <summary>A button named name whose click calls act, as the Inspector's OnClick list would.</summary>
+	public static Button Btn(string name, Transform parent, UnityEngine.Events.UnityAction act = null, bool active = true)
+	{
+		var b = Add<Button>(name, parent, active);
+		if (act != null) b.onClick.AddListener(act);
+		return b;
+	}
+
+	static Transform placeholders;
+
+	/// <summary>Gives every serialized engine or game reference left unset a blank placeholder of its type.</summary>
+	public static void FillPlaceholders()
+	{
+		placeholders = null;
+		foreach (var c in Resources.FindObjectsOfTypeAll<MonoBehaviour>())
+			Fill(c);
+	}
+
+	public static void Fill(object o)
+	{
+		for (var type = o.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(ScriptableObject); type = type.BaseType)
+			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				if (!typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract && !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+				var v = f.GetValue(o) as UnityEngine.Object;
+				if (v == null) f.SetValue(o, Placeholder(f.FieldType, f.Name));
+			}
+	}
+
+	static UnityEngine.Object Placeholder(Type type, string name)
+	{
+		if (placeholders == null) placeholders = Make("~placeholders", null, false).transform;
+		if (type == typeof(GameObject)) return Make(name, placeholders);
+		if (type == typeof(Transform)) return Make(name, placeholders).transform;
+		if (typeof(Component).IsAssignableFrom(type))
+		{
+			if (type.IsAbstract) return null;
+			return Make(name, placeholders).AddComponent(type);
+		}
+		if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
+		var obj = (UnityEngine.Object)Activator.CreateInstance(type, true);
+		obj.name = name;
+		return obj;
+	}
+
+	public static void MovePlayerTo(GameObject target)
+	{
+		var player = GameObject.FindGameObjectWithTag("Player");
+		if (player == null) { Console.WriteLine("error: no player in this scene"); return; }
+		player.transform.position = target.transform.position;
+	}
+
+	public static void SetText(GameObject go, string text)
+	{
+		var input = go.GetComponentInChildren<InputField>();
+		if (input != null) { input.text = text; return; }
+		var t = go.GetComponentInChildren<Text>();
+		if (t != null) t.text = text;
+		else Console.WriteLine("error: " + go.name + " has no text");
+	}
+
+	public static string TextOf(GameObject go)
+	{
+		var t = go.GetComponentInChildren<Text>();
+		if (t != null) return t.text;
+		var tmp = go.GetComponentInChildren<TMPro.TMP_Text>();
+		if (tmp != null) return tmp.text;
+		var mesh = go.GetComponentInChildren<TextMesh>();
+		return mesh != null ? mesh.text : null;
+	}
+
+	public static void Show(string name)
+	{
+		if (name != null)
+		{
+			var go = Find(name);
+			var text = go == null ? null : TextOf(go);
+			Console.WriteLine(go == null ? "error: no active object " + name : text == null ? "error: " + name + " has no text" : name + ": " + text);
+			return;
+		}
+		var seen = new HashSet<GameObject>();
+		foreach (var c in Resources.FindObjectsOfTypeAll<Component>())
+			if ((c is Text || c is TMPro.TMP_Text || c is TextMesh) && c.gameObject.activeInHierarchy && seen.Add(c.gameObject))
+				Console.WriteLine(c.name + ": " + TextOf(c.gameObject));
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Velnotia.SimEngine
+{
+    /// <summary>
+    /// The designer's numbers for a creature or the player: distances in units, angles in degrees,
+    /// speeds in units per second. Remote tuning (StatUpdater) matches rows by the object's name.
+    /// </summary>
+    public class Stats : MonoBehaviour
+    {
+        public int attack;
+        [Range(0, 100)]
+        public int critPercents;
+        public int maxHealth;
+        public float hitDistance;
+        public float hitAngle;
+        public float senseDistance;
+        public float walkSpeed;
+        public float runSpeed;
+
+        [Header("Rewards")]
+        public int rewardXp;
+        public int rewardMana;
+        public int rewardHealth;
+    }
+}
