@@ -19,7 +19,7 @@ public static class RpgData
     public const int MeatCountMax = 10;
 
     /// <summary>
-    /// 1: the x2 offer is an app-store product, which the billing stand-in never pays.
+    /// 1: x2 would come from a paid offer, and nothing in the game pays for one.
     /// </summary>
     public static int MultyplierCoinsAndExperience
     {
@@ -76,7 +76,7 @@ public static class RpgData
     }
 
     /// <summary>
-    /// Callers check MeatCountMax first.
+    /// Callers check MeatCountMax first; feeding adds -1.
     /// </summary>
     public static void AddMeat(int count)
     {

@@ -30,7 +30,8 @@ namespace UnityEngine
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 		static bool IsSys(Type t) { return t.Assembly == typeof(object).Assembly || (t.Namespace ?? "").StartsWith("System"); }
 		// A [Serializable] class or struct of the game or the stand-ins (not a UnityEngine.Object).
-		static bool Plain(Type t) { return t.IsDefined(typeof(SerializableAttribute), false) && !IsSys(t) && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t); }
+		static bool Plain(Type t) { return (t.IsDefined(typeof(SerializableAttribute), false) || IsEvent(t)) && !IsSys(t) && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t); }
+		static bool IsEvent(Type t) { for (var k = t; k != null; k = k.BaseType) if (k.Name == "UnityEventBase") return true; return false; }
 		static bool SerType(Type t, bool elem)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;

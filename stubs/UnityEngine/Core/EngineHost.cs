@@ -125,7 +125,7 @@ namespace UnityEngine
 		{
 			foreach (var c in comps.ToArray())
 			{
-				if (!c._started || !Alive(c) || !IsEnabled(c) || !c._go.activeInHierarchy) continue;
+				if (c is Transform || !c._started || !Alive(c) || !IsEnabled(c) || !c._go.activeInHierarchy) continue;
 				var m = Msg.Find(c.GetType(), message, 0);
 				if (m != null) Msg.Invoke(c, m, null);
 			}

@@ -67,10 +67,11 @@ namespace UnityEngine
 		{
 			path = Norm(path);
 			Type want = systemTypeInstance ?? typeof(Object);
-			if (!registry.TryGetValue(path, out var obj) || !obj)
+			if (!registry.TryGetValue(path, out var obj) || !obj || !(want.IsInstanceOfType(obj) || obj is GameObject))
 			{
-				obj = FromFile(path, want);
-				if (obj != null && !(obj is TextAsset)) registry[path] = obj;
+				var f = FromFile(path, want);
+				if (f != null) obj = f;
+				if (f != null && !(f is TextAsset)) registry[path] = f;
 			}
 			if (obj is GameObject go && typeof(Component).IsAssignableFrom(want)) return go.GetComponent(want);
 			return want.IsInstanceOfType(obj) ? obj : null;
