@@ -103,6 +103,8 @@ static class Host
 
 	public static void SetText(GameObject go, string text)
 	{
+		var slider = go.GetComponent<Slider>();
+		if (slider != null) { slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return; }
 		var input = go.GetComponentInChildren<InputField>();
 		if (input != null) { input.text = text; return; }
 		var t = go.GetComponentInChildren<Text>();
