@@ -58,12 +58,14 @@ static class Host
 
 	static Transform placeholders;
 
-	/// <summary>Gives every serialized engine or game reference left unset a blank placeholder of its type.</summary>
-	public static void FillPlaceholders()
+	/// <summary>Runs a scene builder, then gives every serialized reference its new components left unset a blank placeholder.</summary>
+	public static void Build(Action build)
 	{
+		var before = new HashSet<MonoBehaviour>(Resources.FindObjectsOfTypeAll<MonoBehaviour>());
+		build();
 		placeholders = null;
 		foreach (var c in Resources.FindObjectsOfTypeAll<MonoBehaviour>())
-			Fill(c);
+			if (!before.Contains(c)) Fill(c);
 	}
 
 	public static void Fill(object o)
@@ -122,18 +124,57 @@ static class Host
 		return mesh != null ? mesh.text : null;
 	}
 
+	/// <summary>What `show` prints for an object without text: a slider's value, an image's sprite, else its pose, scale and alpha.</summary>
+	public static string StateOf(GameObject go)
+	{
+		var slider = go.GetComponent<Slider>();
+		if (slider != null) return slider.value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+		var t = go.transform;
+		var image = go.GetComponent<Image>();
+		if (image != null && image.sprite != null) return "sprite " + image.sprite.name;
+		string s = "pos " + V(t.position) + " rot " + V(t.eulerAngles, 360);
+		if (t.localScale != Vector3.one) s += " scale " + V(t.localScale);
+		var anim = go.GetComponent<Animator>();
+		if (anim != null && go.GetComponent<AnimalBehaviorTest>() == null) s += anim.enabled ? " animator on" : " animator off";
+		var sprite = go.GetComponent<SpriteRenderer>();
+		if (sprite != null) s += " alpha " + sprite.color.a.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+		// An animal's animation as text: its locomotion state and the poses and attack its animator plays.
+		var a = go.GetComponent<AnimalBehaviorTest>();
+		if (a != null) s += " " + a.State.ToString().Replace("ANIMAL_", "").ToLower() + (a.IsLayDown ? " lying" : "") + (a.IsSleep ? " sleeping" : "")
+			+ (a.IsEat ? " eating" : "") + (a.IsRoar ? " roaring" : "") + (a.IsJump ? " jumping" : "") + (a.IsAttackAnimation ? " attacking" : "") + (a.IsAlive ? "" : " dead");
+		return s;
+	}
+
+	// (x, y, z) with one decimal, no "-0.0", and angles just under 360 as 0.
+	static string V(Vector3 v, float wrap = 0)
+	{
+		System.Func<float, string> f = x => { x = Mathf.Round(x * 10) / 10 + 0f; return (x == wrap ? 0f : x).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture); };
+		return "(" + f(v.x) + ", " + f(v.y) + ", " + f(v.z) + ")";
+	}
+
 	public static void Show(string name)
 	{
 		if (name != null)
 		{
 			var go = Find(name);
 			var text = go == null ? null : TextOf(go);
-			Console.WriteLine(go == null ? "error: no active object " + name : text == null ? "error: " + name + " has no text" : name + ": " + text);
+			Console.WriteLine(go == null ? "error: no active object " + name : name + ": " + (text ?? StateOf(go)));
 			return;
 		}
 		var seen = new HashSet<GameObject>();
 		foreach (var c in Resources.FindObjectsOfTypeAll<Component>())
-			if ((c is Text || c is TMPro.TMP_Text || c is TextMesh) && c.gameObject.activeInHierarchy && seen.Add(c.gameObject))
+			if ((c is Text || c is TMPro.TMP_Text || c is TextMesh) && c.gameObject.activeInHierarchy && OnScreen(c.transform) && seen.Add(c.gameObject))
 				Console.WriteLine(c.name + ": " + TextOf(c.gameObject));
+	}
+
+	/// <summary>False under a disabled Canvas (a hidden HUD or dialog canvas), whose texts are not on screen.</summary>
+	static bool OnScreen(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			var canvas = t.GetComponent<Canvas>();
+			if (canvas != null && !canvas.enabled) return false;
+		}
+		return true;
 	}
 }

@@ -19,7 +19,7 @@ static partial class Scenes
 
 	static void Scene(string name, Action build)
 	{
-		EngineHost.RegisterScene(name, () => { build(); Host.FillPlaceholders(); });
+		EngineHost.RegisterScene(name, () => Host.Build(build));
 	}
 
 	static partial void StartScene();

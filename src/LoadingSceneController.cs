@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -25,13 +26,26 @@ public class LoadingSceneController : MonoBehaviour
 		LoadScene(CurrentSceneName);
 	}
 
-	void Start()
+	/// <summary>
+	/// Real seconds the loading screen stays up at least, so its tip can be read (also while the
+	/// game is paused).
+	/// </summary>
+	public float MinShowTime = 1f;
+
+	IEnumerator Start()
 	{
 		if (string.IsNullOrEmpty(CoreConfig.NextScene))
 		{
 			Debug.LogError("[LoadingSceneController] : no scene to load");
-			return;
+			yield break;
 		}
-		SceneManager.LoadSceneAsync(CoreConfig.NextScene);
+		var load = SceneManager.LoadSceneAsync(CoreConfig.NextScene);
+		if (load == null)
+		{
+			yield break;
+		}
+		load.allowSceneActivation = false;
+		yield return new WaitForSecondsRealtime(MinShowTime);
+		load.allowSceneActivation = true;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -8,6 +9,9 @@ public class GameRun
 	public readonly string DataDir = Directory.CreateTempSubdirectory("game-test-").FullName;
 
 	public string Output { get; private set; } = "";
+
+	/// <summary>Extra environment variables for the run (e.g. GAME_PLATFORM).</summary>
+	public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
 
 	/// <summary>Feeds the lines (separated by '\n') to a new run; args such as "--scene Home".</summary>
 	public string Play(string lines, string args = "")
@@ -22,6 +26,7 @@ public class GameRun
 			WorkingDirectory = AppContext.BaseDirectory,
 		};
 		info.Environment["GAME_DATA_DIR"] = DataDir;
+		foreach (var kv in Env) info.Environment[kv.Key] = kv.Value;
 		using (var p = Process.Start(info))
 		{
 			var err = p.StandardError.ReadToEndAsync();
