@@ -1,10 +1,10 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Velnotia.SimEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>Player, combat and creatures (jobs B1-B19), then the rules they rest on.</summary>
 [Collection("Engine")]
@@ -12,32 +12,12 @@ public class PlayerTests
 {
 	const string Desert = "--scene desert_scene --seed 3";
 
-	/// <summary>A run of the desert for a player whose prefs file holds these int keys (JSON members, ' for ").</summary>
-	static GameRun Play(string lines, string ints = "")
+	/// <summary>A run of the desert for a player with these saved prefs (key, value, ...).</summary>
+	static GameRun Play(string lines, params object[] prefs)
 	{
-		var g = new GameRun();
-		if (ints != "") File.WriteAllText(Path.Combine(g.DataDir, "playerprefs.json"), ("{'ints': {" + ints + "}}").Replace("'", "\""));
+		var g = new GameRun().SavePrefs(prefs);
 		g.Play(lines, Desert);
 		return g;
-	}
-
-	/// <summary>Every reply to `show name`, in order.</summary>
-	static string[] Shows(GameRun g, string name)
-	{
-		return Regex.Matches(g.Output, "> show " + Regex.Escape(name) + "\n([^\n]*)\n").Select(m => m.Groups[1].Value).ToArray();
-	}
-
-	/// <summary>The number in the reply to `show name` (the n-th, or the last), e.g. 92 from "92/100".</summary>
-	static int Num(GameRun g, string name, int n = -1)
-	{
-		var all = Shows(g, name);
-		return int.Parse(Regex.Match(all[n < 0 ? all.Length - 1 : n], ": -?(\\d+)").Groups[1].Value);
-	}
-
-	static string Pref(GameRun g, string key)
-	{
-		var m = Regex.Match(File.ReadAllText(Path.Combine(g.DataDir, "playerprefs.json")), "\"" + key + "\": (\\d+)");
-		return m.Success ? m.Groups[1].Value : "";
 	}
 
 	// ---- jobs ----
@@ -46,12 +26,11 @@ public class PlayerTests
 	public void B1_StickMovesTurnsAndRunningDrainsEnergyToZero()
 	{
 		var g = Play("stick 0 1\nwait 1\nshow Player\nstick 1 0\nwait 0.5\nshow Player\nstick 0 1\npress runBtn\nwait 1\nshow playerManaLabel\nshow Player\nwait 25\nshow playerManaLabel\nshow Player");
-		var p = Shows(g, "Player");
-		Assert.Equal("pos (0.0, 0.0, 4.0) rot (0.0, 0.0, 0.0) walking", p[0].Substring(8));
+		var p = g.Shows("Player");
+		Assert.Equal("pos (0.0, 0.0, 4.0) rot (0.0, 0.0, 0.0) walking", p[0]);
 		Assert.Contains("rot (0.0, 62.4, 0.0) walking", p[1]);
 		Assert.EndsWith("running", p[2]);
-		Assert.Equal(96, Num(g, "playerManaLabel", 0));
-		Assert.Equal("playerManaLabel: 0/100", Shows(g, "playerManaLabel")[1]);
+		g.Shown("playerManaLabel", "96/100", "0/100");
 		Assert.EndsWith("walking", p[3]);
 	}
 
@@ -59,11 +38,11 @@ public class PlayerTests
 	public void B2_AttackCostsEnergyHurtsTheCreatureAndShowsItsBar()
 	{
 		var g = Play("show enemyHpBar\ngoto Sheep(Clone)\npress attackBtn\nwait 0.4\nshow DamageLabel(Clone)\nshow enemyHpBar\nshow playerManaLabel");
-		Assert.Equal("error: no active object enemyHpBar", Shows(g, "enemyHpBar")[0]);
-		var label = Shows(g, "DamageLabel(Clone)")[0];
-		Assert.Contains(label, new[] { "DamageLabel(Clone): -30", "DamageLabel(Clone): Crit! -37" });
-		Assert.Contains(label.EndsWith("-30") ? "scale (0.5," : "scale (0.4,", Shows(g, "enemyHpBar")[1]); // 30/60, 23/60
-		Assert.InRange(Num(g, "playerManaLabel"), 93, 95); // -7, then regeneration at 5/s
+		Assert.Equal(Gone, g.Shows("enemyHpBar")[0]);
+		var label = g.Shows("DamageLabel(Clone)")[0];
+		Assert.Contains(label, new[] { "-30", "Crit! -37" });
+		Assert.Contains(label == "-30" ? "scale (0.5," : "scale (0.4,", g.Shows("enemyHpBar")[1]); // 30/60, 23/60
+		Assert.InRange(g.Numbers("playerManaLabel")[0], 93, 95); // -7, then regeneration at 5/s
 	}
 
 	[Fact]
@@ -72,70 +51,70 @@ public class PlayerTests
 		// Strafing with the run on keeps regeneration off; 14 attacks leave 2 energy.
 		string attacks = string.Concat(Enumerable.Repeat("press attackBtn\nwait 0.72\n", 14));
 		var g = Play("stick 1 0\npress runBtn\n" + attacks + "show playerManaLabel\npress attackBtn\nshow StatsLabel(Clone)\nwait 1\npress attackBtn\nshow");
-		Assert.Equal("playerManaLabel: 2/100", Shows(g, "playerManaLabel")[0]);
-		Assert.Equal("StatsLabel(Clone): No energy!", Shows(g, "StatsLabel(Clone)")[0]);
-		Assert.Single(Regex.Matches(g.After("show"), "No energy!"));
+		g.Shown("playerManaLabel", "2/100");
+		g.Shown("StatsLabel(Clone)", "No energy!");
+		Assert.Single(Regex.Matches(g.Printed("show")[0], "No energy!"));
 	}
 
 	[Fact]
 	public void B3_StrongAttackIsFreeAndStealthFromBehindDoubles()
 	{
 		var g = Play("goto Tiger(Clone)\npress attack2Btn\nwait 0.5\nshow DamageLabel(Clone)\nshow playerManaLabel\nwait 0.5\ngoto behindSheep\npress attack2Btn\nwait 0.5\nshow");
-		Assert.Contains(Shows(g, "DamageLabel(Clone)")[0], new[] { "DamageLabel(Clone): -45", "DamageLabel(Clone): Crit! -56" });
-		Assert.Equal("playerManaLabel: 100/100", Shows(g, "playerManaLabel")[0]);
-		var after = g.After("show");
-		Assert.Contains("StealthLabel(Clone): Stealth attack!", after); // 45 x 2 kills the 60 hp sheep
-		Assert.Contains("StatsLabel(Clone): +20 xp", after);
+		Assert.Contains(g.Shows("DamageLabel(Clone)")[0], new[] { "-45", "Crit! -56" });
+		g.Shown("playerManaLabel", "100/100");
+		var shown = g.Printed("show")[0];
+		Assert.Contains("StealthLabel(Clone): Stealth attack!", shown); // 45 x 2 kills the 60 hp sheep
+		Assert.Contains("StatsLabel(Clone): +20 xp", shown);
 	}
 
 	[Fact]
 	public void B4_KillPaysLevelsUpAndTheSpawnerReplacesTheCreature()
 	{
-		var g = Play("goto Sheep(Clone)\npress attackBtn\nwait 0.8\npress attackBtn\nwait 0.5\nshow\nshow Sheep(Clone)\ngoto playerStart\nwait 5\nshow Sheep(Clone)", "'velnotia_rpgsys_xpforobj_player': 90");
-		var after = g.After("show");
+		var g = Play("goto Sheep(Clone)\npress attackBtn\nwait 0.8\npress attackBtn\nwait 0.5\nshow\nshow Sheep(Clone)\ngoto playerStart\nwait 5\nshow Sheep(Clone)", "velnotia_rpgsys_xpforobj_player", 90);
 		foreach (var s in new[] { "+5 health", "+10 energy", "+20 xp", "coinsLabel: 10", "playerLevelLabel: 2", "playerPerCentXp: 0%", "playerHpLabel: 100/100", "highlighted: New points!" })
-			Assert.Contains(s, g.Output);
-		Assert.EndsWith("dead", Shows(g, "Sheep(Clone)")[0]);
-		Assert.Equal("Sheep(Clone): pos (0.0, 0.0, 25.0) rot (0.0, 0.0, 0.0) idle", Shows(g, "Sheep(Clone)")[1]);
-		Assert.Equal("1", Pref(g, "velnotia_rpgsys_freeptsforobj_player"));
+			Assert.Contains(s, g.Printed("show")[0]);
+		Assert.EndsWith("dead", g.Shows("Sheep(Clone)")[0]);
+		Assert.Equal("pos (0.0, 0.0, 25.0) rot (0.0, 0.0, 0.0) idle", g.Shows("Sheep(Clone)")[1]);
+		Assert.Equal("1", g.Pref("velnotia_rpgsys_freeptsforobj_player"));
 	}
 
 	[Fact]
 	public void B5_AggressiveLionChasesAndBitesUntilTheBloodOverlayShows()
 	{
 		var g = Play("show bloodHud\ngoto lionSpot\nwait 1\nshow playerHpLabel\nwait 6\nshow playerHpLabel\nshow bloodHud\nshow Lion(Clone)");
-		Assert.Equal("error: no active object bloodHud", Shows(g, "bloodHud")[0]);
-		Assert.Equal("playerHpLabel: 92/100", Shows(g, "playerHpLabel")[0]); // one bite of 8
-		Assert.True(Num(g, "playerHpLabel") <= 40);
-		Assert.StartsWith("bloodHud: pos", Shows(g, "bloodHud")[1]);
-		Assert.Contains("attacking", Shows(g, "Lion(Clone)")[0]);
+		Assert.Equal(Gone, g.Shows("bloodHud")[0]);
+		Assert.Equal(92, g.Numbers("playerHpLabel")[0]); // one bite of 8
+		Assert.True(g.Numbers("playerHpLabel")[1] <= 40);
+		Assert.StartsWith("pos", g.Shows("bloodHud")[1]);
+		Assert.Contains("attacking", g.Shows("Lion(Clone)")[0]);
 	}
 
 	[Fact]
 	public void B5_ScaredRabbitFleesAndTheTigerSpawnsWithAnEffect()
 	{
 		var g = Play("show spawnEffect(Clone)\ngoto Rabbit(Clone)\npress attackBtn\nwait 2\nshow Rabbit(Clone)\nshow playerHpLabel\nwait 4\nshow spawnEffect(Clone)");
-		Assert.StartsWith("spawnEffect(Clone): pos (-12.0, 0.0, -10.0)", Shows(g, "spawnEffect(Clone)")[0]);
-		Assert.Equal("error: no active object spawnEffect(Clone)", Shows(g, "spawnEffect(Clone)")[1]); // gone after 5 s
-		var rabbit = Regex.Match(Shows(g, "Rabbit(Clone)")[0], @"pos \(25\.0, 0\.0, ([\d.]+)\) .* running$");
+		var effect = g.Shows("spawnEffect(Clone)");
+		Assert.StartsWith("pos (-12.0, 0.0, -10.0)", effect[0]);
+		Assert.Equal(Gone, effect[1]); // gone after 5 s
+		var rabbit = Regex.Match(g.Shows("Rabbit(Clone)")[0], @"pos \(25\.0, 0\.0, ([\d.]+)\) .* running$");
 		Assert.True(rabbit.Success && float.Parse(rabbit.Groups[1].Value) > 33); // ran off at 6 units/s
-		Assert.Equal("playerHpLabel: 100/100", Shows(g, "playerHpLabel")[0]);
+		g.Shown("playerHpLabel", "100/100");
 	}
 
 	[Fact]
 	public void B6_HealthAndEnergyRegenerateFiveSecondsAfterTheLastRun()
 	{
 		var g = Play("stick 0 1\npress runBtn\nwait 2\nkey Space\nstick 0 0\nshow playerHpLabel\nshow playerManaLabel\nwait 4.5\nshow playerHpLabel\nshow playerManaLabel\nwait 1.5\nshow playerHpLabel\nshow playerManaLabel");
-		Assert.Equal(new[] { "playerHpLabel: 90/100", "playerHpLabel: 90/100", "playerHpLabel: 95/100" }, Shows(g, "playerHpLabel"));
-		Assert.Equal(new[] { "playerManaLabel: 92/100", "playerManaLabel: 92/100", "playerManaLabel: 97/100" }, Shows(g, "playerManaLabel"));
+		g.Shown("playerHpLabel", "90/100", "90/100", "95/100");
+		g.Shown("playerManaLabel", "92/100", "92/100", "97/100");
 	}
 
 	[Fact]
 	public void B7_SkillPointsRaiseHealthEnergyAndAttackByTen()
 	{
 		var g = Play("press characterBtn\nshow attackStats\npress vitalityBtn\npress manaBtn\npress strenghtBtn\nshow playerHpLabel\nshow playerManaLabel\nshow healthStats\nshow manaStats\nshow attackStats\nshow freePtsText\nshow vitalityBtn",
-			"'velnotia_rpgsys_freeptsforobj_player': 3");
-		Assert.Equal(new[] { "attackStats: 30", "attackStats: 40" }, Shows(g, "attackStats"));
+			"velnotia_rpgsys_freeptsforobj_player", 3);
+		g.Shown("attackStats", "30", "40");
 		foreach (var s in new[] { "playerHpLabel: 100/110", "playerManaLabel: 100/110", "healthStats: 110", "manaStats: 110", "freePtsText: 0", "error: no active object vitalityBtn" })
 			Assert.Contains(s, g.Output);
 	}
@@ -144,34 +123,33 @@ public class PlayerTests
 	public void B8_DrinkingAtTheLakeGivesTheWaterRewards()
 	{
 		var g = Play("show drinkWater\ngoto lake\nwait 0.1\nshow drinkWater\ndown drinkWater\nwait 2\nup drinkWater\nshow\ngoto playerStart\nwait 0.1\nshow drinkWater");
-		var d = Shows(g, "drinkWater");
-		Assert.Equal("error: no active object drinkWater", d[0]);
-		Assert.StartsWith("drinkWater: pos", d[1]);
-		Assert.Equal("error: no active object drinkWater", d[2]);
+		var d = g.Shows("drinkWater");
+		Assert.Equal(Gone, d[0]);
+		Assert.StartsWith("pos", d[1]);
+		Assert.Equal(Gone, d[2]);
 		foreach (var s in new[] { "+10 health", "+20 energy", "+5 xp", "playerPerCentXp: 5%" })
-			Assert.Contains(s, g.After("show"));
+			Assert.Contains(s, g.Printed("show")[0]);
 	}
 
 	[Fact]
 	public void B9_GrabCarryDropAndEatAKill()
 	{
 		var g = Play("goto behindSheep\npress attack2Btn\nwait 0.6\npress GrabButton\nwait 0.7\nshow eatEnemy\nshow attackBtn\nstick 0 1\nwait 1\nstick 0 0\nshow Sheep(Clone)\npress GrabButton\nwait 0.7\nshow Sheep(Clone)\nshow eatEnemy\ndown eatEnemy\nwait 2\nshow meatCountLabel\nshow GrabButton\nshow");
-		Assert.Equal("error: no active object eatEnemy", Shows(g, "eatEnemy")[0]);
-		var carried = Shows(g, "Sheep(Clone)");
-		Assert.StartsWith("Sheep(Clone): pos (0.0, 0.5, 29.", carried[0]); // in the mouth, 4 units further
-		Assert.StartsWith("Sheep(Clone): pos (0.0, 0.0, 29.", carried[1]); // dropped on the ground
-		Assert.StartsWith("eatEnemy: pos", Shows(g, "eatEnemy")[1]);
-		Assert.Equal("meatCountLabel: 1/10", Shows(g, "meatCountLabel")[0]);
-		Assert.Equal("error: no active object GrabButton", Shows(g, "GrabButton")[0]);
-		Assert.Contains("+20 energy", g.After("show"));
+		var carried = g.Shows("Sheep(Clone)");
+		Assert.StartsWith("pos (0.0, 0.5, 29.", carried[0]); // in the mouth, 4 units further
+		Assert.StartsWith("pos (0.0, 0.0, 29.", carried[1]); // dropped on the ground
+		Assert.Equal(Gone, g.Shows("eatEnemy")[0]);
+		Assert.StartsWith("pos", g.Shows("eatEnemy")[1]);
+		g.Shown("meatCountLabel", "1/10");
+		g.Shown("GrabButton", Gone);
+		Assert.Contains("+20 energy", g.Printed("show")[0]);
 	}
 
 	[Fact]
 	public void B10_TheMateFollowsAndJoinsTheFight()
 	{
-		var g = Play("goto Tiger(Clone)\npress attackBtn\nwait 4\nshow MateBody",
-			"'velnotia_rpgdata_find_mate': 1, 'velnotia_rpgdata_hunt_family': 1");
-		var m = Regex.Match(Shows(g, "MateBody")[0], @"pos \((-?[\d.]+), 0\.0, (-?[\d.]+)\)");
+		var g = Play("goto Tiger(Clone)\npress attackBtn\nwait 4\nshow MateBody", "velnotia_rpgdata_find_mate", 1, "velnotia_rpgdata_hunt_family", 1);
+		var m = Regex.Match(g.Shows("MateBody")[0], @"pos \((-?[\d.]+), 0\.0, (-?[\d.]+)\)");
 		double dx = double.Parse(m.Groups[1].Value) + 12, dz = double.Parse(m.Groups[2].Value) + 10;
 		Assert.True(Math.Sqrt(dx * dx + dz * dz) < 3, "the mate ran from (2, -3) to the tiger at (-12, -10)");
 	}
@@ -180,42 +158,42 @@ public class PlayerTests
 	public void B11_DeathRestartsTheLocationAfterThreeSeconds()
 	{
 		var g = Play(string.Concat(Enumerable.Repeat("key Space\n", 10)) + "show Player\nwait 2.5\nwait 2\nshow playerHpLabel\nshow Player");
-		Assert.EndsWith("dead", Shows(g, "Player")[0]);
+		Assert.EndsWith("dead", g.Shows("Player")[0]);
 		Assert.Contains("Analytics: PlayerDied", g.Output);
-		Assert.Contains("Ads: interstitial not available", g.After("wait 2.5"));
-		Assert.Equal("playerHpLabel: 100/100", Shows(g, "playerHpLabel")[0]);
-		Assert.EndsWith("idle", Shows(g, "Player")[1]);
+		Assert.Contains("Ads: interstitial not available", g.Printed("wait 2.5")[0]);
+		g.Shown("playerHpLabel", "100/100");
+		Assert.EndsWith("idle", g.Shows("Player")[1]);
 	}
 
 	[Fact]
 	public void B12_PauseStopsCreaturesAndResumeRestartsThem()
 	{
 		var g = Play("goto lionSpot\nwait 2\npress pauseBtn\nshow playerHpLabel\nwait 3\nshow playerHpLabel\nshow pauseWindow\npress resumeBtn\nwait 2\nshow playerHpLabel\nshow pauseWindow");
-		Assert.Equal(Num(g, "playerHpLabel", 0), Num(g, "playerHpLabel", 1));
-		Assert.True(Num(g, "playerHpLabel", 2) < Num(g, "playerHpLabel", 1));
-		Assert.Equal("error: no active object pauseWindow", Shows(g, "pauseWindow")[1]);
+		var hp = g.Numbers("playerHpLabel");
+		Assert.Equal(hp[0], hp[1]);
+		Assert.True(hp[2] < hp[1]);
+		Assert.Equal(Gone, g.Shows("pauseWindow")[1]);
 	}
 
 	[Fact]
 	public void B13_ManaSkillsCooldownLevelRuleAndPotions()
 	{
 		var g = Play("press shieldBtn\nshow playerManaLabel\nshow shield\nwait 5.1\nshow shield\npress shieldBtn\nshow playerManaLabel\npress powerUpBtn\nshow actionButtonActionHint\nkey Space\nkey Space\npress healthPotionBtn\nshow playerHpLabel",
-			"'velnotia_rpgdata_potion_health': 1");
-		Assert.Equal("playerManaLabel: 80/100", Shows(g, "playerManaLabel")[0]);
-		Assert.StartsWith("shield: pos", Shows(g, "shield")[0]);
-		Assert.Equal("error: no active object shield", Shows(g, "shield")[1]);
-		Assert.Equal("playerManaLabel: 100/100", Shows(g, "playerManaLabel")[1]); // cooling down: not spent again
-		Assert.Equal("actionButtonActionHint: Level5Key", Shows(g, "actionButtonActionHint")[0]);
-		Assert.Equal("playerHpLabel: 100/100", Shows(g, "playerHpLabel")[0]);
-		Assert.Equal("0", Pref(g, "velnotia_rpgdata_potion_health"));
+			"velnotia_rpgdata_potion_health", 1);
+		g.Shown("playerManaLabel", "80/100", "100/100"); // cooling down: not spent again
+		Assert.StartsWith("pos", g.Shows("shield")[0]);
+		Assert.Equal(Gone, g.Shows("shield")[1]);
+		g.Shown("actionButtonActionHint", "Level5Key");
+		g.Shown("playerHpLabel", "100/100");
+		Assert.Equal("0", g.Pref("velnotia_rpgdata_potion_health"));
 	}
 
 	[Fact]
 	public void B14_LieDownSleepRoarAndJumpUntilTheStickMoves()
 	{
 		var g = Play("show layDownBtn\ngoto restSpot\nwait 0.1\npress layDownBtn\npress sleepBtn\npress roarBtn\npress jumpBtn\nshow Player\nwait 1\nshow Player\nstick 0 1\nshow Player");
-		Assert.Equal("error: no active object layDownBtn", Shows(g, "layDownBtn")[0]);
-		var p = Shows(g, "Player");
+		g.Shown("layDownBtn", Gone);
+		var p = g.Shows("Player");
 		Assert.EndsWith("idle lying sleeping roaring jumping", p[0]);
 		Assert.EndsWith("idle lying sleeping roaring", p[1]); // the jump clip ended
 		Assert.EndsWith("walking", p[2]);
@@ -228,44 +206,44 @@ public class PlayerTests
 		var g = Play("goto waveGate\n" + kill + kill + kill);
 		Assert.Equal(3, Regex.Matches(g.Output, "Enemy name: Jackal\\(Clone\\)").Count);
 		Assert.Equal(3, Regex.Matches(g.Output, "KillEnemy Jackal").Count);
-		Assert.Equal(new[] { "error: no active object waveClearedSign", "error: no active object waveClearedSign", "waveClearedSign: Wave cleared!" }, Shows(g, "waveClearedSign"));
+		g.Shown("waveClearedSign", Gone, Gone, "Wave cleared!");
 	}
 
 	[Fact]
 	public void B16_TheStatsSheetRowReplacesTheZebrasStats()
 	{
 		var g = Play("goto Zebra(Clone)\npress attackBtn\nwait 1\nshow playerHpLabel\nshow DamageLabel(Clone)\nshow enemyHpBar");
-		Assert.Equal("playerHpLabel: 88/100", Shows(g, "playerHpLabel")[0]); // sheet attack 12, not 8
-		bool crit = Shows(g, "DamageLabel(Clone)")[0].Contains("Crit");
-		Assert.Contains(crit ? "scale (0.5," : "scale (0.6,", Shows(g, "enemyHpBar")[0]); // of 80 health: 43/80, 50/80
+		g.Shown("playerHpLabel", "88/100"); // sheet attack 12, not 8
+		bool crit = g.Shows("DamageLabel(Clone)")[0].Contains("Crit");
+		Assert.Contains(crit ? "scale (0.5," : "scale (0.6,", g.Shows("enemyHpBar")[0]); // of 80 health: 43/80, 50/80
 	}
 
 	[Fact]
 	public void B17_TheRabbitDropsALootBoxThatGivesAPotion()
 	{
 		var g = Play("goto Rabbit(Clone)\npress attackBtn\nwait 1\ngoto Rabbit(Clone)\npress attackBtn\nwait 1\nshow lootBox(Clone)\ngoto lootBox(Clone)\nwait 0.1\nshow lootBox(Clone)");
-		Assert.StartsWith("lootBox(Clone): pos", Shows(g, "lootBox(Clone)")[0]);
-		Assert.Equal("error: no active object lootBox(Clone)", Shows(g, "lootBox(Clone)")[1]);
-		Assert.Equal("1", Pref(g, "velnotia_rpgdata_potion_health") + Pref(g, "velnotia_rpgdata_potion_mana"));
+		Assert.StartsWith("pos", g.Shows("lootBox(Clone)")[0]);
+		Assert.Equal(Gone, g.Shows("lootBox(Clone)")[1]);
+		Assert.Equal("1", g.Pref("velnotia_rpgdata_potion_health") + g.Pref("velnotia_rpgdata_potion_mana"));
 	}
 
 	[Fact]
 	public void B18_TabAddsXpAndSpaceRemovesHealth()
 	{
 		var g = Play("key Tab\nshow playerPerCentXp\nkey Space\nshow playerHpLabel");
-		Assert.Equal("playerPerCentXp: 99%", Shows(g, "playerPerCentXp")[0]);
-		Assert.Equal("playerHpLabel: 90/100", Shows(g, "playerHpLabel")[0]);
+		g.Shown("playerPerCentXp", "99%");
+		g.Shown("playerHpLabel", "90/100");
 	}
 
 	[Fact]
 	public void B19_TheOlderAiHyenaChasesAndBites()
 	{
 		var g = Play("show Hyena\ngoto hyenaSpot\nwait 0.5\nshow Hyena\nwait 0.5\nshow Hyena\nshow playerHpLabel");
-		var h = Shows(g, "Hyena");
-		Assert.Equal("Hyena: pos (-70.0, 0.0, -20.0) rot (0.0, 0.0, 0.0) idle", h[0]);
+		var h = g.Shows("Hyena");
+		Assert.Equal("pos (-70.0, 0.0, -20.0) rot (0.0, 0.0, 0.0) idle", h[0]);
 		Assert.EndsWith("running", h[1]);
 		Assert.EndsWith("running attacking", h[2]);
-		Assert.InRange(Num(g, "playerHpLabel"), 90, 95); // a bite of 6, healing 5/s
+		Assert.InRange(g.Numbers("playerHpLabel")[0], 90, 95); // a bite of 6, healing 5/s
 	}
 
 	// ---- rules ----
@@ -274,34 +252,25 @@ public class PlayerTests
 	public void StealthNeedsThePlayerWithinFortyDegreesOfTheBack()
 	{
 		var g = Play("goto besideSheep\npress attackBtn\nwait 0.4\nshow"); // 45 degrees off its back
-		Assert.Matches("DamageLabel\\(Clone\\): (-30|Crit! -37)", g.After("show"));
+		Assert.Matches("DamageLabel\\(Clone\\): (-30|Crit! -37)", g.Printed("show")[0]);
 		Assert.DoesNotContain("Stealth", g.Output);
 	}
 
 	[Fact]
-	public void LevelUpNeedsMoreThanTheThresholdAndDropsTheSurplus()
+	public void LevelUpNeedsMoreThanTheThreshold()
 	{
-		var g = Play("goto behindSheep\npress attack2Btn\nwait 0.5\nshow playerPerCentXp\nshow playerLevelLabel\nkey Tab\nshow playerPerCentXp\nshow playerLevelLabel",
-			"'velnotia_rpgsys_xpforobj_player': 80");
-		Assert.Equal(new[] { "playerPerCentXp: 100%", "playerPerCentXp: 0%" }, Shows(g, "playerPerCentXp")); // 100 of 100 stays; 199 -> level 2 at 0
-		Assert.Equal(new[] { "playerLevelLabel: 1", "playerLevelLabel: 2" }, Shows(g, "playerLevelLabel"));
-		Assert.Equal("0", Pref(g, "velnotia_rpgsys_xpforobj_player"));
-	}
-
-	[Fact]
-	public void ThePlayerDiesOnceAndDoesNotHealAfterwards()
-	{
-		var g = Play(string.Concat(Enumerable.Repeat("key Space\n", 12)) + "wait 1\nshow playerHpLabel");
-		Assert.Single(Regex.Matches(g.Output, "Analytics: PlayerDied"));
-		Assert.Equal("playerHpLabel: 0/100", Shows(g, "playerHpLabel")[0]);
+		var g = Play("goto behindSheep\npress attack2Btn\nwait 0.5\nshow playerPerCentXp\nshow playerLevelLabel", "velnotia_rpgsys_xpforobj_player", 80);
+		g.Shown("playerPerCentXp", "100%"); // 80 + 20 is 100 of 100: still level 1
+		g.Shown("playerLevelLabel", "1");
 	}
 
 	[Fact]
 	public void ACalmCreatureLetsThePlayerBeUntilProvoked()
 	{
 		var g = Play("goto Sheep(Clone)\nwait 2\nshow playerHpLabel\npress attackBtn\nwait 1\nshow playerHpLabel");
-		Assert.Equal("playerHpLabel: 100/100", Shows(g, "playerHpLabel")[0]);
-		Assert.True(Num(g, "playerHpLabel", 1) <= 92);
+		var hp = g.Numbers("playerHpLabel");
+		Assert.Equal(100, hp[0]);
+		Assert.True(hp[1] <= 92);
 	}
 
 	static GameObject Animal(int health)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace com.shephertz.app42.gaming.multiplayer.client
 {
-	public static class WarpResponseResultCode { public const byte SUCCESS = 0, BAD_REQUEST = 4, CONNECTION_ERR = 5; }
+	public static class WarpResponseResultCode { public const byte SUCCESS = 0, BAD_REQUEST = 4; }
 
 	public class ConnectEvent
 	{
@@ -13,28 +13,17 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 		public byte getResult() => _result;
 	}
 
-	public class RoomData
-	{
-		readonly string _id;
-		public RoomData(string id) { _id = id; }
-		public string getId() => _id;
-	}
-
 	public class RoomEvent
 	{
-		readonly byte _result; readonly RoomData _data;
-		public RoomEvent(byte result, RoomData data) { _result = result; _data = data; }
+		readonly byte _result; 
 		public byte getResult() => _result;
-		public RoomData getData() => _data;
 	}
 
 	public class ChatEvent
 	{
-		readonly string _sender, _message, _location;
-		public ChatEvent(string sender, string message, string locationId) { _sender = sender; _message = message; _location = locationId; }
+		readonly string _sender, _message;
 		public string getSender() => _sender;
 		public string getMessage() => _message;
-		public string getLocationId() => _location;
 	}
 
 	public interface ConnectionRequestListener { void onConnectDone(ConnectEvent eventObj); void onDisconnectDone(ConnectEvent eventObj); }
@@ -50,7 +39,7 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 	public class WarpClient
 	{
 		static WarpClient _instance;
-		// Every call made on the client, in order ("Connect Tom", "SendChat hi", ...), for tests.
+		// Every call made on the client, in order ("Connect Tom", ...), for tests.
 		public static readonly List<string> Calls = new List<string>();
 
 		readonly List<object> _listeners = new List<object>();
@@ -61,7 +50,6 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 
 		public static void initialize(string apiKey, string secretKey) { Record("initialize " + apiKey); GetInstance(); }
 		public static WarpClient GetInstance() => _instance ?? (_instance = new WarpClient());
-		public static void ResetForTests() { _instance = null; Calls.Clear(); }
 
 		void Add(object l, string what) { Record(what); if (l != null && !_listeners.Contains(l)) _listeners.Add(l); }
 		public void AddConnectionRequestListener(ConnectionRequestListener l) => Add(l, "AddConnectionRequestListener");
@@ -74,7 +62,6 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 		public void AddTurnBasedRoomRequestListener(TurnBasedRoomListener l) => Add(l, "AddTurnBasedRoomRequestListener");
 
 		void Each<T>(Action<T> call) { foreach (var l in _listeners.ToArray()) if (l is T) call((T)l); }
-		byte Result(bool ok) => _user == null ? WarpResponseResultCode.CONNECTION_ERR : ok ? WarpResponseResultCode.SUCCESS : WarpResponseResultCode.BAD_REQUEST;
 
 		public void Connect(string userName)
 		{
@@ -90,30 +77,6 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 			if (_user == null) return;
 			_user = _room = null; _subscribed.Clear();
 			Each<ConnectionRequestListener>(l => l.onDisconnectDone(new ConnectEvent(WarpResponseResultCode.SUCCESS)));
-		}
-
-		public void JoinRoom(string roomId)
-		{
-			Record("JoinRoom " + roomId);
-			if (_user != null) _room = roomId;
-			Each<RoomRequestListener>(l => l.onJoinRoomDone(new RoomEvent(Result(true), new RoomData(roomId))));
-		}
-
-		public void SubscribeRoom(string roomId)
-		{
-			Record("SubscribeRoom " + roomId);
-			if (_user != null) _subscribed.Add(roomId);
-			Each<RoomRequestListener>(l => l.onSubscribeRoomDone(new RoomEvent(Result(true), new RoomData(roomId))));
-		}
-
-		// Sends to the joined room; the server echoes it to the room's subscribers (the sender included).
-		public void SendChat(string message)
-		{
-			Record("SendChat " + message);
-			byte res = Result(_room != null);
-			Each<ChatRequestListener>(l => l.onSendChatDone(res));
-			if (res == WarpResponseResultCode.SUCCESS && _subscribed.Contains(_room))
-				Each<NotifyListener>(l => l.onChatReceived(new ChatEvent(_user, message, _room)));
 		}
 	}
 }

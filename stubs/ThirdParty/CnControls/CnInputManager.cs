@@ -8,8 +8,6 @@ namespace CnControls
 		static readonly Dictionary<string, float> _axes = new Dictionary<string, float>();
 
 		public static void SetAxis(string axisName, float value) { _axes[axisName] = value; }
-		public static void ResetForTests() { _axes.Clear(); }
 		public static float GetAxis(string axisName) { float v; return axisName != null && _axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 	}
 }

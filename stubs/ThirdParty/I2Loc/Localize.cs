@@ -7,9 +7,6 @@ namespace I2.Loc
 	{
 		public string mTerm = "";
 		public string mTermSecondary = "";
-
-		public string Term { get { return mTerm; } set { SetTerm(value); } }
-		public string SecondaryTerm { get { return mTermSecondary; } set { mTermSecondary = value; } }
 		// The text written last (the term itself, as no translation exists).
 		public string TranslatedText { get; private set; }
 

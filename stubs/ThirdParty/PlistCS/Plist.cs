@@ -1,5 +1,4 @@
 // Stand-in for the PlistCS plist reader (PlayerPrefsMigration reads the device prefs file); parsing is handed on to the NuGet package plist-cil.
-using System;
 using System.Collections.Generic;
 using Claunia.PropertyList;
 
@@ -9,7 +8,6 @@ namespace PlistCS
 	{
 		// Dictionaries become Dictionary<string, object>, arrays List<object>; integers int (long when large), reals float.
 		public static object readPlist(string path) { return Convert(PropertyListParser.Parse(path)); }
-		public static object readPlist(byte[] data) { return Convert(PropertyListParser.Parse(data)); }
 
 		static object Convert(NSObject o)
 		{

@@ -51,8 +51,9 @@ namespace UnityEngine
 				foreach (var f in k.GetFields(F))
 				{
 					if (f.IsStatic || f.IsLiteral) continue;
-					bool ser = !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || Has(f, "SerializeField") || Has(f, "SerializeReference")) && SerType(f.FieldType, false);
-					l.Add(new FInfo { f = f, ser = ser, stub = k.Assembly == stubs && (f.Attributes & FieldAttributes.NotSerialized) == 0 });
+					bool ns = f.IsDefined(typeof(NonSerializedAttribute), false);
+					bool ser = !f.IsInitOnly && !ns && (f.IsPublic || Has(f, "SerializeField") || Has(f, "SerializeReference")) && SerType(f.FieldType, false);
+					l.Add(new FInfo { f = f, ser = ser, stub = k.Assembly == stubs && !ns });
 				}
 			}
 			return fcache[t] = l.ToArray();
@@ -108,7 +109,7 @@ namespace UnityEngine
 			foreach (var g in tree)
 			{
 				var n = new GameObject(g._name, g._transform is RectTransform);
-				n._activeSelf = g._activeSelf; n.tag = g.tag; n.layer = g.layer; n.isStatic = g.isStatic; n.hideFlags = g.hideFlags;
+				n._activeSelf = g._activeSelf; n.tag = g.tag; n.layer = g.layer;
 				map[g] = n; map[g._transform] = n._transform;
 				var t = n._transform;
 				t._lp = g._transform._lp; t._lr = g._transform._lr; t._ls = g._transform._ls;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutines, yield instructions, AsyncOperation and Invoke (scheduler driven by EngineHost.Frame).
+// Stand-in for Unity's coroutines, yield instructions, AsyncOperation (scheduler driven by EngineHost.Frame).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,18 +20,6 @@ namespace UnityEngine
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> p;
-		public WaitUntil(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting { get { return !p(); } }
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> p;
-		public WaitWhile(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting { get { return p(); } }
 	}
 	public class WaitForSecondsRealtime : CustomYieldInstruction
 	{
@@ -55,8 +43,6 @@ namespace UnityEngine
 		internal bool _done;
 		internal float _progress;
 		public bool isDone { get { return _done; } }
-		public float progress { get { return _progress; } }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed;
 		internal void Finish()
@@ -79,12 +65,9 @@ namespace UnityEngine
 		internal Coroutine() { }
 	}
 
-	internal sealed class Invocation { internal MonoBehaviour owner; internal string name; internal double due; internal float repeat; }
-
 	internal static class Coroutines
 	{
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
 
 		internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine, string method)
 		{
@@ -163,22 +146,6 @@ namespace UnityEngine
 				if (kind == 0 ? Ready(co) : co.kind == kind) Step(co);
 			}
 			all.RemoveAll(c => c.done);
-			if (kind != 0) return;
-			foreach (var inv in invokes.ToArray())
-			{
-				if (!invokes.Contains(inv)) continue;
-				if (inv.owner._destroyed) { invokes.Remove(inv); continue; }
-				if (Time._t + 1e-6 < inv.due) continue;
-				if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
-				var m = Msg.Find(inv.owner.GetType(), inv.name, 0);
-				if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.name + " couldn't be called.");
-				else Msg.Invoke(inv.owner, m, null);
-			}
-		}
-
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
-		{
-			invokes.Add(new Invocation { owner = mb, name = name, due = Time._t + Math.Max(0f, time), repeat = repeat });
 		}
 	}
 }

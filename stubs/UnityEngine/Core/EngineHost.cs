@@ -73,17 +73,6 @@ namespace UnityEngine
 			Cleanup();
 		}
 
-		// OnApplicationPause(paused) to every component of the active objects.
-		public static void Pause(bool paused)
-		{
-			foreach (var c in comps.ToArray())
-			{
-				if (!Alive(c) || !c._awoken || !c._go.activeInHierarchy) continue;
-				var m = Msg.Find(c.GetType(), "OnApplicationPause", 1);
-				if (m != null) Msg.Invoke(c, m, m.GetParameters().Length == 1 ? new object[] { paused } : null);
-			}
-		}
-
 		// Makes go a prefab asset: never active or found itself, kept across scene loads; Instantiate gives an active clone.
 		public static GameObject MakePrefab(GameObject go)
 		{
@@ -94,22 +83,6 @@ namespace UnityEngine
 			go._activeSelf = true;
 			Sleep(was);
 			return go;
-		}
-
-		// Forgets every object, scene, asset and timer (objects become fake-null without messages). For in-process tests.
-		public static void Reset()
-		{
-			foreach (var o in objects) o._destroyed = true;
-			foreach (var c in comps) c._destroyed = true;
-			foreach (var a in assets) a._destroyed = true;
-			objects.Clear(); comps.Clear(); assets.Clear(); destroys.Clear();
-			Coroutines.all.Clear(); Coroutines.invokes.Clear();
-			SceneManager.pending.Clear(); SceneManager.scenes.Clear();
-			SceneManager.activeHandle = SceneManager.loadingHandle = 0;
-			builders.Clear(); sceneOrder.Clear();
-			Resources.Clear();
-			Time.Reset();
-			building = 0; quit = false;
 		}
 
 		// ---- lifecycle ----
@@ -201,7 +174,7 @@ namespace UnityEngine
 		static void Kill(Component c)
 		{
 			c._destroyed = true;
-			if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); mb.CancelInvoke(); }
+			if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); }
 		}
 
 		internal static void DestroyNow(Object o)
@@ -275,17 +248,6 @@ namespace UnityEngine
 				SceneManager.pending.RemoveAt(0);
 				Load(p.name, p.mode, p.op);
 			}
-		}
-
-		internal static void UnloadScene(int handle)
-		{
-			var roots = objects.FindAll(g => !g._destroyed && g._scene == handle && g._transform._parent == null && !g._ddol && !g._prefab);
-			var all = new List<GameObject>();
-			foreach (var r in roots) r.Subtree(all);
-			Sleep(all.FindAll(g => g.activeInHierarchy));
-			foreach (var r in roots) DestroyNow(r);
-			if (SceneManager.scenes.TryGetValue(handle, out var info) && info.loaded) { info.loaded = false; SceneManager.RaiseUnloaded(handle); }
-			Cleanup();
 		}
 
 		static void Load(string name, LoadSceneMode mode, AsyncOperation op)

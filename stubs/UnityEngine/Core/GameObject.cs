@@ -53,11 +53,9 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool isStatic { get; set; }
 		public int layer { get; set; }
 		public string tag { get { return _tag; } set { _tag = string.IsNullOrEmpty(value) ? "Untagged" : value; } }
 		public bool CompareTag(string tag) { return _tag == tag; }
-		public Scene scene { get { return new Scene(_scene); } }
 		internal bool IsPrefabPart { get { return _transform.root._go._prefab; } }
 
 		internal List<GameObject> Subtree(List<GameObject> into = null)
@@ -141,12 +139,6 @@ namespace UnityEngine
 			foreach (var c in _comps) if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (var c in _comps) if (c.GetType().Name == type) return c;
-			return null;
-		}
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>()
 		{
 			var l = new List<T>();
@@ -158,7 +150,6 @@ namespace UnityEngine
 			results.Clear();
 			foreach (var c in _comps) if (c is T t) results.Add(t);
 		}
-		public Component[] GetComponents(Type type) { return _comps.FindAll(type.IsInstanceOfType).ToArray(); }
 
 		internal void Collect<T>(List<T> into, Type type, bool includeInactive, bool firstOnly)
 		{
@@ -178,12 +169,6 @@ namespace UnityEngine
 			Collect(l, null, includeInactive, true);
 			return l.Count > 0 ? l[0] : default(T);
 		}
-		public Component GetComponentInChildren(Type type, bool includeInactive = false)
-		{
-			var l = new List<Component>();
-			Collect(l, type, includeInactive, true);
-			return l.Count > 0 ? l[0] : null;
-		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -191,15 +176,6 @@ namespace UnityEngine
 			Collect(l, null, includeInactive, false);
 			return l.ToArray();
 		}
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); Collect(result, null, includeInactive, false); }
-		public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			var l = new List<Component>();
-			Collect(l, type, includeInactive, false);
-			return l.ToArray();
-		}
-		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 		public T GetComponentInParent<T>(bool includeInactive)
 		{
 			for (Transform t = _transform; t != null; t = t._parent)
@@ -207,59 +183,14 @@ namespace UnityEngine
 					foreach (var c in t._go._comps) if (c is T r) return r;
 			return default(T);
 		}
-		public Component GetComponentInParent(Type type, bool includeInactive = false)
-		{
-			for (Transform t = _transform; t != null; t = t._parent)
-				if (includeInactive || t._go.activeInHierarchy)
-					foreach (var c in t._go._comps) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var l = new List<T>();
-			for (Transform t = _transform; t != null; t = t._parent)
-				if (includeInactive || t._go.activeInHierarchy)
-					foreach (var c in t._go._comps) if (c is T r) l.Add(r);
-			return l.ToArray();
-		}
 
 		// ---- messages ----
 		public void SendMessage(string methodName) { Msg.Send(this, methodName, null, SendMessageOptions.RequireReceiver, 0); }
-		public void SendMessage(string methodName, object value) { Msg.Send(this, methodName, value, SendMessageOptions.RequireReceiver, 0); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Msg.Send(this, methodName, null, options, 0); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Msg.Send(this, methodName, value, options, 0); }
-		public void BroadcastMessage(string methodName) { Msg.Send(this, methodName, null, SendMessageOptions.RequireReceiver, 1); }
-		public void BroadcastMessage(string methodName, object parameter) { Msg.Send(this, methodName, parameter, SendMessageOptions.RequireReceiver, 1); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { Msg.Send(this, methodName, null, options, 1); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Msg.Send(this, methodName, parameter, options, 1); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Msg.Send(this, methodName, value, options, 2); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { Msg.Send(this, methodName, null, options, 2); }
-
-		// ---- static finding ----
-		public static GameObject Find(string name)
-		{
-			if (name == null) return null;
-			foreach (var go in EngineHost.objects.ToArray())
-			{
-				if (go._destroyed || !go.activeInHierarchy) continue;
-				if (name.IndexOf('/') < 0) { if (go._name == name) return go; continue; }
-				string p = name.TrimStart('/');
-				var t = go._transform;
-				if (t._parent == null && p.StartsWith(go._name + "/") && t.Find(p.Substring(go._name.Length + 1)) is Transform f && f._go.activeInHierarchy) return f._go;
-				if (t._parent == null && p == go._name) return go;
-			}
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (var go in EngineHost.objects.ToArray())
 				if (!go._destroyed && go._tag == tag && go.activeInHierarchy) return go;
 			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return EngineHost.objects.FindAll(go => !go._destroyed && go._tag == tag && go.activeInHierarchy).ToArray();
 		}
 	}
 }

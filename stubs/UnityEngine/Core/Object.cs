@@ -1,12 +1,8 @@
 // Stand-in for UnityEngine.Object (identity, Unity's fake null, Destroy, Instantiate, Find*; base of every engine object).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int nextId;
@@ -15,13 +11,9 @@ namespace UnityEngine
 		internal void FreshId() { _id = ++nextId; }
 		internal string _name = "";
 
-		public HideFlags hideFlags { get; set; }
-
 		public string name { get { return GetName(); } set { SetName(value); } }
 		internal virtual string GetName() { return _name; }
 		internal virtual void SetName(string v) { _name = v ?? ""; }
-
-		public int GetInstanceID() { return _id; }
 		public override int GetHashCode() { return _id; }
 		public override bool Equals(object other)
 		{
@@ -47,9 +39,6 @@ namespace UnityEngine
 			if (Dead(obj)) return;
 			EngineHost.ScheduleDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) EngineHost.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-		public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -61,19 +50,12 @@ namespace UnityEngine
 
 		// ---- instantiation ----
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Instantiate(original, parent, true, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		// ---- finding ----
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T), false); }
-		public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)FindObjectOfType(typeof(T), includeInactive); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
 		{
@@ -82,13 +64,10 @@ namespace UnityEngine
 			for (int i = 0; i < a.Length; i++) a[i] = (T)l[i];
 			return a;
 		}
-		public static Object FindObjectOfType(Type type) { return FindObjectOfType(type, false); }
 		public static Object FindObjectOfType(Type type, bool includeInactive)
 		{
 			var l = EngineHost.FindAll(type, includeInactive, false, true);
 			return l.Count > 0 ? l[0] : null;
 		}
-		public static Object[] FindObjectsOfType(Type type) { return EngineHost.FindAll(type, false, false, false).ToArray(); }
-		public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return EngineHost.FindAll(type, includeInactive, false, false).ToArray(); }
 	}
 }

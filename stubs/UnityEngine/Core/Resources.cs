@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class ScriptableObject : Object
 	{
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-		public static ScriptableObject CreateInstance(string className) { return CreateInstance(Resources.FindType(className)); }
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var so = Make(type);
@@ -37,8 +36,6 @@ namespace UnityEngine
 		readonly string _text;
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { _text = text ?? ""; }
-		public string text { get { return _text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_text); } }
 		public override string ToString() { return _text; }
 	}
 
@@ -59,8 +56,6 @@ namespace UnityEngine
 			registry[Norm(path)] = obj;
 		}
 
-		internal static void Clear() { registry.Clear(); }
-
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
@@ -76,23 +71,6 @@ namespace UnityEngine
 			if (obj is GameObject go && typeof(Component).IsAssignableFrom(want)) return go.GetComponent(want);
 			return want.IsInstanceOfType(obj) ? obj : null;
 		}
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-		public static Object[] LoadAll(string path, Type type)
-		{
-			path = Norm(path);
-			var names = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
-			string dir = Path.Combine(Dir, path);
-			if (Directory.Exists(dir))
-				foreach (var f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
-					names.Add(Norm(Path.ChangeExtension(Path.GetRelativePath(Dir, f), null)));
-			foreach (var k in registry.Keys) if (path.Length == 0 || k.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase) || k.Equals(path, StringComparison.OrdinalIgnoreCase)) names.Add(k);
-			var l = new List<Object>();
-			foreach (var n in names) { var o = Load(n, type); if (o != null) l.Add(o); }
-			return l.ToArray();
-		}
-		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
 		public static Object[] FindObjectsOfTypeAll(Type type) { return EngineHost.FindAll(type, true, true, false).ToArray(); }
 

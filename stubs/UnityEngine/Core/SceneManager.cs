@@ -12,22 +12,9 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int h) { handle = h; }
 		SceneManager.Info I { get { return SceneManager.Get(handle); } }
 		public string name { get { return I?.name; } }
-		public string path { get { return I == null ? "" : "Assets/Scenes/" + I.name + ".unity"; } }
-		public int buildIndex { get { return I?.buildIndex ?? -1; } }
-		public bool isLoaded { get { return I != null && I.loaded; } }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
-		public bool IsValid() { return I != null; }
-		public GameObject[] GetRootGameObjects()
-		{
-			int h = handle;
-			return EngineHost.objects.FindAll(g => !g._destroyed && g._scene == h && g._transform._parent == null && !g._prefab).ToArray();
-		}
-		public int GetHandle() { return handle; }
 		public bool Equals(Scene o) { return handle == o.handle; }
 		public override bool Equals(object o) { return o is Scene s && s.handle == handle; }
 		public override int GetHashCode() { return handle; }
-		public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-		public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
 	}
 
 	public static class SceneManager
@@ -52,9 +39,6 @@ namespace UnityEngine.SceneManagement
 			scenes[h] = new Info { name = name, buildIndex = EngineHost.sceneOrder.IndexOf(name), loaded = true };
 			return h;
 		}
-
-		public static int sceneCount { get { int n = 0; foreach (var kv in scenes) if (kv.Key > 0 && kv.Value.loaded) n++; return n; } }
-		public static int sceneCountInBuildSettings { get { return EngineHost.sceneOrder.Count; } }
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
 		public static event Action<Scene, Scene> activeSceneChanged;
@@ -73,41 +57,13 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static Scene GetActiveScene() { return new Scene(activeHandle); }
-		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; activeHandle = scene.handle; return true; }
-		public static Scene GetSceneByName(string name)
-		{
-			foreach (var kv in scenes) if (kv.Key > 0 && kv.Value.loaded && kv.Value.name == name) return new Scene(kv.Key);
-			return new Scene(0);
-		}
-		public static Scene GetSceneAt(int index)
-		{
-			int n = 0;
-			foreach (var kv in scenes) if (kv.Key > 0 && kv.Value.loaded && n++ == index) return new Scene(kv.Key);
-			return new Scene(0);
-		}
-
-		static string NameOf(int buildIndex)
-		{
-			return buildIndex >= 0 && buildIndex < EngineHost.sceneOrder.Count ? EngineHost.sceneOrder[buildIndex] : "#" + buildIndex;
-		}
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(sceneName, mode, null); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { Queue(NameOf(sceneBuildIndex), mode, null); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var op = new AsyncOperation();
 			return Queue(sceneName, mode, op) ? op : null;
-		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { return LoadSceneAsync(NameOf(sceneBuildIndex), mode); }
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-		public static AsyncOperation UnloadSceneAsync(Scene scene)
-		{
-			var op = new AsyncOperation();
-			if (!scene.isLoaded) return null;
-			EngineHost.UnloadScene(scene.handle);
-			op.Finish();
-			return op;
 		}
 
 		static bool Queue(string name, LoadSceneMode mode, AsyncOperation op)

@@ -8,9 +8,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
 	// One Inspector entry: a listener delegate (a copied object's entry calls the copy: the engine's Instantiate remaps it),
 	// or a target object and a method (or property setter) name, with an optional fixed argument.
@@ -66,7 +63,6 @@ namespace UnityEngine.Events
 
 		protected void AddCall(Delegate d) { if (d != null) Calls.Add(d); }
 		protected void RemoveCall(Delegate d) { Calls.RemoveAll(x => x.Equals(d)); }
-		public void RemoveAllListeners() { Calls.Clear(); }
 
 		protected void AddPersistentCall(Delegate d)
 		{
@@ -84,11 +80,6 @@ namespace UnityEngine.Events
 		{
 			Persistent.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true });
 		}
-
-		public int GetPersistentEventCount() { return Persistent.Count; }
-		public Object GetPersistentTarget(int index) { return Persistent[index].target; }
-		public string GetPersistentMethodName(int index) { return Persistent[index].methodName; }
-		public int GetListenerCount() { return Persistent.Count + Calls.Count; }
 
 		// Inspector entries first, then runtime listeners, each in the order added; the lists are copied so listeners may change them.
 		protected void Raise(object[] args, Action<Delegate> run)
@@ -112,35 +103,7 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
 		public void AddPersistentListener(UnityAction<T0> call) { AddPersistentCall(call); }
 		public void Invoke(T0 arg0) { Raise(new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-		public void AddPersistentListener(UnityAction<T0, T1> call) { AddPersistentCall(call); }
-		public void Invoke(T0 arg0, T1 arg1) { Raise(new object[] { arg0, arg1 }, d => ((UnityAction<T0, T1>)d)(arg0, arg1)); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
-		public void AddPersistentListener(UnityAction<T0, T1, T2> call) { AddPersistentCall(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { Raise(new object[] { arg0, arg1, arg2 }, d => ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2)); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
-		public void AddPersistentListener(UnityAction<T0, T1, T2, T3> call) { AddPersistentCall(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { Raise(new object[] { arg0, arg1, arg2, arg3 }, d => ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3)); }
 	}
 }

@@ -5,22 +5,6 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
-
-    public class RuntimeAnimatorController : Object { }
-    public class Avatar : Object { }
-
-    public struct AnimatorStateInfo
-    {
-        public int fullPathHash, shortNameHash, tagHash;
-        public float normalizedTime, length, speed, speedMultiplier;
-        public bool loop;
-        public int nameHash { get { return fullPathHash; } }
-        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == shortNameHash || h == fullPathHash; }
-        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
-    }
-
     // One event a clip would fire: `parameter` is "Name" or "Name=value" (int or bool value), `time` seconds of animator time after it is set.
     [Serializable]
     public class ClipEvent
@@ -36,13 +20,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController;
-        public Avatar avatar;
-        public bool applyRootMotion;
         public bool fireEvents = true;
-        public bool keepAnimatorStateOnDisable;
-        public AnimatorUpdateMode updateMode;
-        public AnimatorCullingMode cullingMode;
         public List<ClipEvent> clipEvents = new List<ClipEvent>();
 
         sealed class Pending { public int hash; public float at; public ClipEvent ev; }
@@ -50,7 +28,6 @@ namespace UnityEngine
         {
             public readonly Dictionary<int, object> values = new Dictionary<int, object>();
             public readonly List<Pending> pending = new List<Pending>();
-            public readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
             public float time, stateStart;
             public int stateHash;
         }
@@ -65,14 +42,8 @@ namespace UnityEngine
             list.Add(new ClipEvent { parameter = parameter, time = time, method = method, arg = arg });
             clipEvents = list;
         }
-        public void ClearClipEvents() { clipEvents = new List<ClipEvent>(); St.pending.Clear(); }
 
         public static int StringToHash(string name) { return (int)Crc32.Of(System.Text.Encoding.UTF8.GetBytes(name ?? "")); }
-
-        public bool isInitialized { get { return true; } }
-        public bool hasRootMotion { get { return false; } }
-        public int layerCount { get { return 1; } }
-        public float playbackTime { get; set; }
 
         // ---- parameters ----
         T Get<T>(int id) { object v; return St.values.TryGetValue(id, out v) && v is T ? (T)v : default(T); }
@@ -87,46 +58,13 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { Set(id, true, true); }
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-        public void ResetTrigger(int id) { St.values[id] = false; }
         public void SetBool(string name, bool v) { SetBool(StringToHash(name), v); }
         public void SetBool(int id, bool v) { Set(id, v, false); }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetInteger(string name, int v) { SetInteger(StringToHash(name), v); }
         public void SetInteger(int id, int v) { Set(id, v, false); }
         public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
         public int GetInteger(int id) { return Get<int>(id); }
-        public void SetFloat(string name, float v) { SetFloat(StringToHash(name), v); }
-        public void SetFloat(int id, float v) { St.values[id] = v; }
-        public void SetFloat(string name, float v, float dampTime, float deltaTime) { SetFloat(name, v); }
-        public void SetFloat(int id, float v, float dampTime, float deltaTime) { SetFloat(id, v); }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public float GetFloat(int id) { return Get<float>(id); }
-
-        // ---- states ----
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Play(StringToHash(stateName), layer, normalizedTime); }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { Changed(stateNameHash, true); }
-        public void CrossFade(string stateName, float duration, int layer = -1, float normalizedTime = float.NegativeInfinity) { Play(stateName); }
-        public void CrossFade(int stateNameHash, float duration, int layer = -1, float normalizedTime = float.NegativeInfinity) { Play(stateNameHash); }
-        public void CrossFadeInFixedTime(string stateName, float duration, int layer = -1, float fixedTime = 0f) { Play(stateName); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            var st = St;
-            float len = 1f;
-            foreach (var e in clipEvents ?? new List<ClipEvent>()) if (e.Hash == st.stateHash && e.time > 0) len = Math.Max(len, e.time);
-            return new AnimatorStateInfo { fullPathHash = st.stateHash, shortNameHash = st.stateHash, length = len, speed = 1f, speedMultiplier = speed, normalizedTime = (st.time - st.stateStart) / len };
-        }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-        public bool IsInTransition(int layerIndex) { return false; }
-        public float GetLayerWeight(int layerIndex) { float w; return St.layerWeights.TryGetValue(layerIndex, out w) ? w : (layerIndex == 0 ? 1f : 0f); }
-        public void SetLayerWeight(int layerIndex, float weight) { St.layerWeights[layerIndex] = weight; }
-        public int GetLayerIndex(string layerName) { return -1; }
-        public void Rebind() { St.pending.Clear(); St.values.Clear(); }
         public void SetTime(double time) { St.pending.Clear(); }
-        public void StartPlayback() { }
-        public void StopPlayback() { }
-        public void Update(float deltaTime) { Advance(deltaTime); }
 
         // A parameter changed (or a state was played): restart the schedule of its clip events.
         void Changed(int hash, object v)

@@ -1,19 +1,15 @@
 // Stand-in for Unity's colliders, CharacterController and Rigidbody (plain AABB shapes; used by the player, mobs, triggers and raycasts).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum CollisionFlags { None = 0, Below = 4 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1 }
 
     public class Collider : Component
     {
         [SerializeField] bool _enabled = true;
         public bool isTrigger;
-        public float contactOffset = 0.01f;
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
@@ -47,16 +43,6 @@ namespace UnityEngine
             Vector3 a, b; WorldBox(out a, out b);
             return new Vector3(Mathf.Clamp(p.x, a.x, b.x), Mathf.Clamp(p.y, a.y, b.y), Mathf.Clamp(p.z, a.z, b.z));
         }
-        public Vector3 ClosestPointOnBounds(Vector3 p) { return ClosestPoint(p); }
-
-        public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
-        {
-            hit = new RaycastHit();
-            float d; Vector3 n;
-            if (!Live || !Physics.RayBox(this, ray.origin, ray.direction.normalized, maxDistance, out d, out n)) return false;
-            hit = Physics.MakeHit(this, ray.origin, ray.direction.normalized, d, n);
-            return true;
-        }
     }
 
     public class BoxCollider : Collider
@@ -64,12 +50,6 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public Vector3 size = new Vector3(1f, 1f, 1f);
         internal override void LocalBox(out Vector3 c, out Vector3 half) { c = center; half = size * 0.5f; }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-        public bool convex;
     }
 
     public class SphereCollider : Collider
@@ -96,7 +76,6 @@ namespace UnityEngine
     // The terrain's collider: an endless flat plane at the terrain's world height (added with Terrain).
     public class TerrainCollider : Collider
     {
-        public TerrainData terrainData;
         internal override void WorldBox(out Vector3 min, out Vector3 max)
         {
             Terrain t = GetComponent<Terrain>();
@@ -110,12 +89,6 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
-        public float skinWidth = 0.08f;
-        public float minMoveDistance = 0.001f;
-        public bool detectCollisions = true;
-        public bool enableOverlapRecovery = true;
         public bool isGrounded { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
         public Vector3 velocity { get; private set; }
@@ -163,51 +136,20 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public float mass = 1f;
-        public float drag;
-        public float angularDrag = 0.05f;
         public bool isKinematic;
-        public bool useGravity = true;
-        public bool detectCollisions = true;
-        public bool freezeRotation;
-        public RigidbodyConstraints constraints;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            float m = mass > 0 ? mass : 1f;
-            if (mode == ForceMode.Impulse) velocity += force * (1f / m);
-            else if (mode == ForceMode.VelocityChange) velocity += force;
-            else if (mode == ForceMode.Acceleration) velocity += force * Time.deltaTime;
-            else velocity += force * (Time.deltaTime / m);
-        }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force) { }
     }
 
     public struct ContactPoint
     {
         public Vector3 point;
-        public Vector3 normal;
         public Collider thisCollider;
         public Collider otherCollider;
-        public float separation;
     }
 
     public class Collision
     {
         public Collider collider;
         public ContactPoint[] contacts = new ContactPoint[0];
-        public Vector3 relativeVelocity;
-        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public int contactCount { get { return contacts.Length; } }
-        public ContactPoint GetContact(int i) { return contacts[i]; }
     }
 
     public struct RaycastHit
@@ -217,6 +159,5 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 }

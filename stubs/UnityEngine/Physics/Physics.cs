@@ -7,10 +7,8 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        public const int DefaultRaycastLayers = -5, AllLayers = -1;
         public static bool queriesHitTriggers = true;
-        public static bool autoSimulation = true;
 
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>(new PairEq());
         static readonly HashSet<int> ignoredLayers = new HashSet<int>();
@@ -51,10 +49,6 @@ namespace UnityEngine
                 if ((p - position).magnitude <= radius) res.Add(c);
             }
             return res.ToArray();
-        }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            return OverlapSphere(position, radius, layerMask, q).Length > 0;
         }
 
         // Slab test against the collider's AABB; a ray starting inside a collider does not hit it (as in Unity).
@@ -101,10 +95,6 @@ namespace UnityEngine
             res.Sort((a, b) => a.distance.CompareTo(b.distance));
             return res.ToArray();
         }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask, q);
-        }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
@@ -112,17 +102,9 @@ namespace UnityEngine
             hitInfo = all.Length > 0 ? all[0] : new RaycastHit();
             return all.Length > 0;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask, q);
-        }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, q);
-        }
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit h; return Raycast(ray.origin, ray.direction, out h, maxDistance, layerMask, q);
         }
 
         // ---- contact messages, run by EngineHost after each fixed step ----

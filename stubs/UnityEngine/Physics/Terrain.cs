@@ -1,18 +1,11 @@
 // Stand-in for Unity's Terrain (an endless flat ground; used by MobAi, SetObjectOnTheGround and CharacterController.SimpleMove).
 namespace UnityEngine
 {
-    public class TerrainData : Object
-    {
-        public Vector3 size = new Vector3(1000f, 600f, 1000f);
-        public float GetHeight(int x, int y) { return 0f; }
-    }
-
     // The host adds a Terrain and sets `height` (the flat ground's height above the terrain's origin); a TerrainCollider comes with it.
     [RequireComponent(typeof(TerrainCollider))]
     public class Terrain : Behaviour
     {
         public float height;
-        public TerrainData terrainData;
 
         public static Terrain activeTerrain
         {
@@ -22,10 +15,8 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Terrain[] activeTerrains { get { return Object.FindObjectsOfType<Terrain>(); } }
 
         // Height relative to the terrain's origin, as Unity's SampleHeight returns it.
         public float SampleHeight(Vector3 worldPosition) { return height; }
-        public Vector3 GetPosition() { return transform.position; }
     }
 }

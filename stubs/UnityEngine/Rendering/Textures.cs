@@ -1,4 +1,4 @@
-// Stand-in for Unity's textures, sprites, materials, shaders and meshes (blank plain data; used by the photo booth, UI images and renderers).
+// Stand-in for Unity's textures, sprites, materials and shaders (blank plain data; used by the photo booth, UI images and renderers).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,19 +6,13 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object
     {
         protected int w = 2, h = 2;
         public virtual int width { get { return w; } set { w = value; } }
         public virtual int height { get { return h; } set { h = value; } }
-        public FilterMode filterMode = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode;
-        public int anisoLevel = 1;
     }
 
     public class Texture2D : Texture
@@ -28,19 +22,10 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { w = width; h = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { w = width; h = height; this.format = format; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
-
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4); } }
-        public static Texture2D blackTexture { get { return new Texture2D(4, 4); } }
 
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { pixels = null; }
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
         public bool Resize(int width, int height) { w = width; h = height; pixels = null; return true; }
-        public Color[] GetPixels() { return (Color[])Px().Clone(); }
-        public void SetPixels(Color[] colors) { if (colors != null && colors.Length == w * h) pixels = (Color[])colors.Clone(); }
-        public Color GetPixel(int x, int y) { x = Math.Clamp(x, 0, w - 1); y = Math.Clamp(y, 0, h - 1); return Px()[y * w + x]; }
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) Px()[y * w + x] = c; }
-        Color[] Px() { if (pixels == null || pixels.Length != w * h) pixels = new Color[Math.Max(0, w * h)]; return pixels; }
 
         // A valid PNG of the texture's size with blank (black) pixels.
         public byte[] EncodeToPNG()
@@ -95,14 +80,7 @@ namespace UnityEngine
     {
         public static RenderTexture active;
         public int depth;
-        public RenderTextureFormat format;
         public RenderTexture(int width, int height, int depth) { w = width; h = height; this.depth = depth; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
-        public bool Create() { return true; }
-        public void Release() { }
-        public bool IsCreated() { return true; }
-        public static RenderTexture GetTemporary(int width, int height, int depth = 0) { return new RenderTexture(width, height, depth); }
-        public static void ReleaseTemporary(RenderTexture t) { }
     }
 
     public class Sprite : Object
@@ -112,7 +90,6 @@ namespace UnityEngine
         public Vector2 pivot;
         public float pixelsPerUnit = 100f;
         public Sprite() { }
-        public Rect textureRect { get { return rect; } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
             return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
@@ -122,8 +99,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         public Shader() { }
-        public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { return Animator.StringToHash(name); }
     }
 
     public class Material : Object
@@ -134,42 +109,12 @@ namespace UnityEngine
         public int renderQueue = 2000;
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             shader = source.shader; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset;
             mainTextureScale = source.mainTextureScale; renderQueue = source.renderQueue; name = source.name;
             foreach (var kv in source.props) props[kv.Key] = kv.Value;
         }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        T Get<T>(string n, T d) { object v; return props.TryGetValue(n, out v) && v is T ? (T)v : d; }
-        public bool HasProperty(string n) { return props.ContainsKey(n) || n == "_Color" || n == "_MainTex"; }
         public void SetFloat(string n, float v) { props[n] = v; }
-        public float GetFloat(string n) { return Get(n, 0f); }
-        public void SetInt(string n, int v) { props[n] = v; }
-        public int GetInt(string n) { return Get(n, 0); }
-        public void SetColor(string n, Color v) { props[n] = v; }
-        public Color GetColor(string n) { return Get(n, new Color(1f, 1f, 1f, 1f)); }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public Vector4 GetVector(string n) { return Get(n, new Vector4(0, 0, 0, 0)); }
-        public void SetTexture(string n, Texture t) { if (n == "_MainTex") mainTexture = t; else props[n] = t; }
-        public Texture GetTexture(string n) { return n == "_MainTex" ? mainTexture : Get<Texture>(n, null); }
-        public void EnableKeyword(string k) { props["#" + k] = true; }
-        public void DisableKeyword(string k) { props.Remove("#" + k); }
-        public bool IsKeywordEnabled(string k) { return props.ContainsKey("#" + k); }
-    }
-
-    public class Mesh : Object
-    {
-        public Vector3[] vertices = new Vector3[0];
-        public Vector3[] normals = new Vector3[0];
-        public Vector2[] uv = new Vector2[0];
-        public int[] triangles = new int[0];
-        public Mesh() { }
-        public int vertexCount { get { return vertices.Length; } }
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(1f, 1f, 1f)); } }
-        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
     }
 }

@@ -6,16 +6,12 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception { public PlayerPrefsException(string error) : base(error) { } }
-
 	public static class PlayerPrefs
 	{
 		// File layout: {"ints": {key: n}, "floats": {key: x}, "strings": {key: "s"}}.
 		public const string FileName = "playerprefs.json";
 		static Dictionary<string, object> _values;
 		static string _dir;
-
-		public static string FilePath { get { return Path.Combine(Application.persistentDataPath, FileName); } }
 
 		static Dictionary<string, object> Values
 		{
@@ -26,10 +22,6 @@ namespace UnityEngine
 				return _values;
 			}
 		}
-
-		// Drops the cache; the next access reads the file again.
-		public static void Reload() { _values = null; }
-		public static IEnumerable<string> Keys { get { return new List<string>(Values.Keys); } }
 
 		static void Load()
 		{
@@ -101,20 +93,8 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			if (key != null && Values.Remove(key)) Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
 	}
 }
