@@ -18,9 +18,6 @@ public class AnimalBehaviorTest : MonoBehaviour
         ANIMAL_WALKING_BACK
     }
 
-    /// <summary>
-    /// Raised when an attack clip ends.
-    /// </summary>
     public Action OnAttackEnded;
 
     public AnimalState State { get; private set; }

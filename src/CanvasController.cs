@@ -99,8 +99,6 @@ public class CanvasController : MonoBehaviour
 
 	public void UpdateStats() { _ui.UpdateStats(); }
 
-	public void ShowNotification(string text) { _ui.ShowNotification(text); }
-
 	public void SetPlayerLevel(int lvl) { _ui.SetPlayerLevel(lvl); }
 
 	public void SetPlayerHealth(int current, int max) { _ui.SetPlayerHealth(current, max); }
@@ -113,19 +111,9 @@ public class CanvasController : MonoBehaviour
 
 	public void UpdateX2() { _ui.UpdateX2(); }
 
-	public void SpawnInfoLabel(string text) { _ui.SpawnInfoLabel(text); }
-
 	public void UpdatePotions() { _ui.UpdatePotions(); }
 
-	public void AddLogLine(string line) { _ui.AddLogLine(line); }
-
 	public void TurnLevelUpHighlight(bool state) { _ui.TurnLevelUpHighlight(state); }
-
-	public void SetPlayerName(string name) { _ui.SetPlayerName(name); }
-
-	public void ShowPlayerName() { _ui.ShowPlayerName(); }
-
-	public void SetFadeInOut(bool state) { _ui.SetFadeInOut(state); }
 
 	public void ShowActionButtonActionHint(string hintKey) { _ui.ShowActionButtonActionHint(hintKey); }
 
@@ -135,13 +123,7 @@ public class CanvasController : MonoBehaviour
 
 	public void SetEatButton(bool state) { _ui.SetEatButton(state); }
 
-	public void SetInfoButton(bool state) { _ui.SetInfoButton(state); }
-
 	public void SetInfoWindow(bool state) { _ui.SetInfoWindow(state); }
-
-	public void SetPreviewMode(bool state) { _ui.SetPreviewMode(state); }
-
-	public void SetClosePreviewBtnState(bool state) { _ui.SetClosePreviewBtnState(state); }
 
 	public void SetPreviewInteractionMode(bool state) { _ui.SetPreviewInteractionMode(state); }
 
@@ -155,11 +137,7 @@ public class CanvasController : MonoBehaviour
 
 	public void ShowCubStatsWindow() { _ui.ShowCubStatsWindow(); }
 
-	public void ShowReleaseBtnStatsWindow(bool state) { _ui.ShowReleaseBtnStatsWindow(state); }
-
 	public void PulseFamilyBtn(bool state) { _ui.PulseFamilyBtn(state); }
-
-	public void PulseQuestBtn(bool state) { _ui.PulseQuestBtn(state); }
 
 	public void UpdateMeatCounter() { _ui.UpdateMeatCounter(); }
 
@@ -177,11 +155,7 @@ public class CanvasController : MonoBehaviour
 
 	public void SetBuyableObjectDescription(BuyableObjectsController.ElementToBuy elementToBuy) { _ui.SetBuyableObjectDescription(elementToBuy); }
 
-	public void OpenFamilyTab(bool state) { _ui.OpenFamilyTab(state); }
-
 	public void SetPriceForSkin(int price) { _ui.SetPriceForSkin(price); }
-
-	public void SetStateSkinShop(bool state) { _ui.SetStateSkinShop(state); }
 
 	/// <summary>
 	/// The skin views call it by this name; the HUD's own name is SetStateSkinShop.
@@ -196,29 +170,15 @@ public class CanvasController : MonoBehaviour
 
 	public void SetGrabButton(bool state) { _ui.SetGrabButton(state); }
 
-	public void SetTakeToWinter(bool state) { _ui.SetTakeToWinter(state); }
-
 	public void SetTakeToLevelRequired(bool state) { _ui.SetTakeToLevelRequired(state); }
-
-	public void SetCubSkinChangerView(bool state) { _ui.SetCubSkinChangerView(state); }
 
 	public void HiglightMeatIcon() { _ui.HiglightMeatIcon(); }
 
 	public void HiglightCoinsIcon() { _ui.HiglightCoinsIcon(); }
 
-	public void SetX2Text(bool state) { _ui.SetX2Text(state); }
-
-	public void SetResurrectWithFullHP(bool state) { _ui.SetResurrectWithFullHP(state); }
-
-	public void ShowInfoAboutEarnedMoney(bool state, string termKey) { _ui.ShowInfoAboutEarnedMoney(state, termKey); }
-
 	public void OpenShop() { _ui.OpenShop(); }
 
 	public void CloseShop() { _ui.CloseShop(); }
-
-	public void SetGameUI(bool state) { _ui.SetGameUI(state); }
-
-	public void SetHomeRoot(bool state) { _ui.SetHomeRoot(state); }
 
 	public void SetTutorial(bool state) { _ui.SetTutorial(state); }
 }

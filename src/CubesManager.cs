@@ -11,9 +11,6 @@ public class CubesManager : MonoBehaviour
 
     public HomeCub CurrentCub;
     public FamilyListController familyList;
-    /// <summary>
-    /// The name typed for the new cub.
-    /// </summary>
     public Text newCubName;
 
     private string _breedName;

@@ -48,7 +48,6 @@ public class FortuneWheelManager : MonoBehaviour {
 		int sum = 0;
 		foreach (var sector in Sectors)
 			sum += sector.Probability;
-		// With weights 300, 200, 100 ... a draw of 450 lands in the second sector.
 		int r = UnityEngine.Random.Range(0, sum);
 		for (int i = 0; i < Sectors.Length; i++)
 		{

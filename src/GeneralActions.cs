@@ -20,7 +20,7 @@ public class GeneralActions : MonoBehaviour
     }
 
     /// <summary>
-    /// Opening the shop also hides the out-of-money pop-up that may have led to it.
+    /// Opening the shop also hides the out-of-money pop-up that may have led to it. Callers only open it.
     /// </summary>
     public void SetShopState(bool state)
     {
@@ -31,10 +31,6 @@ public class GeneralActions : MonoBehaviour
             {
                 OutOfMoneyUIController.I.SetInfoWindow(false);
             }
-        }
-        else
-        {
-            CanvasController.Instance.CloseShop();
         }
     }
 

@@ -34,19 +34,9 @@ namespace AssemblyCSharp
 			Debug.Log("[Chat] subscribe room done: " + eventObj.getResult());
 		}
 
-		public void onUnSubscribeRoomDone(RoomEvent eventObj)
-		{
-			Debug.Log("[Chat] unsubscribe room done: " + eventObj.getResult());
-		}
-
 		public void onJoinRoomDone(RoomEvent eventObj)
 		{
 			Debug.Log("[Chat] join room done: " + eventObj.getResult());
-		}
-
-		public void onLeaveRoomDone(RoomEvent eventObj)
-		{
-			Debug.Log("[Chat] leave room done: " + eventObj.getResult());
 		}
 	}
 }
