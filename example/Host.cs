@@ -8,13 +8,21 @@ using UnityEngine.UI;
 
 static class Host
 {
-	/// <summary>The active object of that name (the last one made, as it is the one on top).</summary>
+	/// <summary>The active object of that name that is on screen: the last one made, as it is the one on top,
+	/// or with "NAME#N" the N-th of that name (rows of a list share one name).</summary>
 	public static GameObject Find(string name)
 	{
+		int nth = 0, mark = name.LastIndexOf('#');
+		if (mark > 0 && int.TryParse(name.Substring(mark + 1), out nth)) name = name.Substring(0, mark);
 		GameObject found = null;
+		int count = 0;
 		foreach (var t in Resources.FindObjectsOfTypeAll<Transform>())
-			if (t && t.name == name && t.gameObject.activeInHierarchy) found = t.gameObject;
-		return found;
+			if (t && t.name == name && t.gameObject.activeInHierarchy && OnScreen(t))
+			{
+				found = t.gameObject;
+				if (++count == nth) break;
+			}
+		return count < nth ? null : found;
 	}
 
 	/// <summary>Any object of that name made so far, active or not (for wiring one area's objects to another's).</summary>

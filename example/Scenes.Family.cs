@@ -177,7 +177,9 @@ static partial class Scenes
 		spawner.MatePrefab = Scenes.Pet("Mate", 6);
 		spawner.CubPrefab = Scenes.Pet("Cub", 4);
 		spawner.CubPrefab.AddComponent<CubSkinChanger>();
-		Fam.List(ui, ls);
+		// Choosing a cub also marks its saved skin in the cub skin window.
+		var cubRow = Fam.List(ui, ls).viewPrefab.GetComponent<Button>();
+		if (ls != null && ls.CubSkinChangerView != null) cubRow.onClick.AddPersistentListener(ls.CubSkinChangerView.GetComponent<SkinChangerButtonViewController>(), "SetCurrentSelectedSkin");
 
 		Fam.CutScenes(ui).gameObject.AddComponent<NotHomeCutSceneController>();
 		Fam.Booth(ui);
@@ -280,7 +282,11 @@ static class Fam
 	/// <summary>The family window (opened by "familyBtn", which pulses through "familyBtnNotify") and its item prefab.</summary>
 	public static FamilyListController List(Transform ui, UILinkSaver ls)
 	{
-		var window = Host.Make("familyWindow", ui, false);
+		// Open at load so the list fills (a grown cub pulses the family button); it hides itself on Start.
+		var window = Host.Make("familyWindow", ui);
+		window.AddComponent<FamilyWindowActionOnStart>().window = window.AddComponent<ShowableWindow>();
+		window.AddComponent<AnimatorEventHelper>();
+		window.GetComponent<Animator>().AddClipEvent("IsHidden", 0, "Hide");
 		var list = window.AddComponent<FamilyListController>();
 		list.list = Host.Add<ContentSizeFitter>("familyList", window.transform);
 		Host.Btn("closeFamilyBtn", window.transform, () => window.SetActive(false));

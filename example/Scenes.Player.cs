@@ -134,6 +134,7 @@ static partial class Scenes
 		s.rewardMana = 20;
 		s.rewardHealth = 10;
 		var a = go.AddComponent<Animator>();
+		a.interrupting.Add("Die");
 		a.AddClipEvent("Attack", 0.3f, "OnAttack", 1f);
 		a.AddClipEvent("Attack", 0.7f, "EndAttack");
 		a.AddClipEvent("Attack2", 0.4f, "OnAttack2");
@@ -326,7 +327,7 @@ static partial class Scenes
 		s.rewardMana = 10;
 		s.rewardHealth = 5;
 		go.AddComponent<LiveSystem>();
-		go.AddComponent<Animator>();
+		go.AddComponent<Animator>().interrupting.Add("Die"); // the death clip cuts a running bite short
 		go.AddComponent<AnimalBehaviorTest>();
 		go.AddComponent<AnimalMotor>();
 		go.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);

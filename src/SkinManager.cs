@@ -40,7 +40,10 @@ public class SkinManager : MonoBehaviour
     /// </summary>
     public int GetCurrentSkinData()
     {
-        int id = Target.GetCurrentSkinId();
+        var target = Target;
+        if (target == null)
+            return -1;
+        int id = target.GetCurrentSkinId();
         return Array.FindIndex(skinsData, s => s.skinId == id);
     }
 
@@ -61,6 +64,8 @@ public class SkinManager : MonoBehaviour
     {
         _selected = skinsData[index];
         var target = Target;
+        if (target == null)
+            return;
         bool owned = target.IsInStorage(_selected.skinId);
         if (owned)
         {
@@ -79,6 +84,8 @@ public class SkinManager : MonoBehaviour
         if (_selected == null)
             return;
         var target = Target;
+        if (target == null)
+            return;
         if (!target.IsInStorage(_selected.skinId))
         {
             if (RpgData.CoinsAmount < _selected.price)

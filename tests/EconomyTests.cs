@@ -123,8 +123,9 @@ public class EconomyTests
 		g.Shown("coinsLabel", "400");
 		g.Shown("BuyButtonSkin", Gone);
 		g.Shown("SkinMoneyNotificatorText", "Not enough coins");
-		g.Play("press skinsBtn\nshow skin1\npress skinCloseBtn\npress familyBtn\npress cubItem(Clone)\npress cubSkin1\nshow CubpriceForSkin\npress CubBuyButtonSkin\nshow coinsLabel", Desert);
+		g.Play("press skinsBtn\nshow skin1\npress skinCloseBtn\npress familyBtn\npress cubItem(Clone)\nshow cubSkin0\npress cubSkin1\nshow CubpriceForSkin\npress CubBuyButtonSkin\nshow coinsLabel", Desert);
 		g.Shown("skin1", "sprite Pressed"); // the next start wears the bought skin
+		g.Shown("cubSkin0", "sprite Pressed"); // the cub's saved skin is marked when its window opens
 		g.Shown("CubpriceForSkin", "300");
 		g.Shown("coinsLabel", "100");
 		Assert.Equal("1", g.Pref("velnotia_skin_current_player"));
@@ -185,6 +186,16 @@ public class EconomyTests
 		g.Shown("shopCoins", "250");
 		g.Shown("clawsAura", Gone);
 		Assert.Equal("", g.Pref("is_purchased_store_claws"));
+	}
+
+	[Fact]
+	public void CubSkinsNeedTheCubInTheLocation()
+	{
+		var g = new GameRun().SavePrefs("velnotia_rpgdata_coins", 700, "velnotia_cub_counter", 1, "velnotia_cub_ids", "0;", "velnotia_name0", "Tiny");
+		g.Play("press familyBtn\npress cubItem(Clone)\npress cubSkin1\nshow CubpriceForSkin\nshow coinsLabel", Desert); // not hunting with the family
+		Assert.DoesNotContain("Exception", g.Output);
+		g.Shown("CubpriceForSkin", Gone);
+		g.Shown("coinsLabel", "700");
 	}
 
 	[Fact]

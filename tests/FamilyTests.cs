@@ -53,7 +53,7 @@ public class FamilyTests
 	{
 		var g = Cubs(0, "Tiny Spot", "velnotia_progress0", 1f, "velnotia_progress1", 0.2f);
 		g.Play("show familyBtnNotify\npress familyBtn\nshow\nshow cubGrowth\nshow familyBtnNotify", Home);
-		Assert.Contains("animator off", g.Shows("familyBtnNotify")[0]);
+		Assert.Contains("animator on", g.Shows("familyBtnNotify")[0]); // the list fills at load
 		Assert.Contains("cubName: Tiny\ncubName: Spot\n", g.Printed("show")[0]);
 		Assert.Contains("scale (0.2, 1.0, 1.0)", g.Shows("cubGrowth")[0]);
 		Assert.Contains("animator on", g.Shows("familyBtnNotify")[1]);
@@ -107,12 +107,12 @@ public class FamilyTests
 	public void E7_AReleasedCubLeavesTheList()
 	{
 		var g = Cubs(0, "Tiny Spot");
-		g.Play("press familyBtn\npress cubItem(Clone)\nshow statsName\npress releaseBtn\nshow", Home);
-		g.Shown("statsName", "Spot");
+		g.Play("press familyBtn\npress cubItem(Clone)#1\nshow statsName\npress releaseBtn\nshow", Home);
+		g.Shown("statsName", "Tiny");
 		var list = g.Printed("show")[0];
-		Assert.Contains("cubName: Tiny\n", list);
-		Assert.DoesNotContain("cubName: Spot", list);
-		Assert.Equal("0;", g.Pref("velnotia_cub_ids"));
+		Assert.Contains("cubName: Spot\n", list);
+		Assert.DoesNotContain("cubName: Tiny", list);
+		Assert.Equal("1;", g.Pref("velnotia_cub_ids"));
 		Assert.Equal("1", g.Pref("velnotia_rpgdata_cubs_released"));
 	}
 

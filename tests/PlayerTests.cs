@@ -70,12 +70,13 @@ public class PlayerTests
 	[Fact]
 	public void B4_KillPaysLevelsUpAndTheSpawnerReplacesTheCreature()
 	{
-		var g = Play("goto Sheep(Clone)\npress attackBtn\nwait 0.8\npress attackBtn\nwait 0.5\nshow\nshow Sheep(Clone)\ngoto playerStart\nwait 5\nshow Sheep(Clone)", "velnotia_rpgsys_xpforobj_player", 90);
+		var g = Play("goto Sheep(Clone)\npress attackBtn\nwait 0.8\npress attackBtn\nwait 0.5\nshow\nshow Sheep(Clone)\ngoto playerStart\nwait 1\nshow playerHpLabel\nwait 4\nshow Sheep(Clone)", "velnotia_rpgsys_xpforobj_player", 90);
 		foreach (var s in new[] { "+5 health", "+10 energy", "+20 xp", "coinsLabel: 10", "playerLevelLabel: 2", "playerPerCentXp: 0%", "playerHpLabel: 100/100", "highlighted: New points!" })
 			Assert.Contains(s, g.Printed("show")[0]);
 		Assert.EndsWith("dead", g.Shows("Sheep(Clone)")[0]);
 		Assert.Equal("pos (0.0, 0.0, 25.0) rot (0.0, 0.0, 0.0) idle", g.Shows("Sheep(Clone)")[1]);
 		Assert.Equal("1", g.Pref("velnotia_rpgsys_freeptsforobj_player"));
+		g.Shown("playerHpLabel", "100/100"); // the dying sheep's attack clip no longer bites after its death
 	}
 
 	[Fact]

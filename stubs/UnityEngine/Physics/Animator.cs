@@ -22,6 +22,8 @@ namespace UnityEngine
         public float speed = 1f;
         public bool fireEvents = true;
         public List<ClipEvent> clipEvents = new List<ClipEvent>();
+        // Parameters whose transition cuts the running clips short (as an Any State transition, e.g. to a death clip): their pending events are dropped.
+        public List<string> interrupting = new List<string>();
 
         sealed class Pending { public int hash; public float at; public ClipEvent ev; }
         sealed class State
@@ -70,7 +72,7 @@ namespace UnityEngine
         void Changed(int hash, object v)
         {
             var st = St;
-            st.pending.RemoveAll(p => p.hash == hash);
+            st.pending.RemoveAll(p => p.hash == hash || (interrupting ?? new List<string>()).Exists(n => StringToHash(n) == hash));
             st.stateHash = hash; st.stateStart = st.time;
             if (v is bool && !(bool)v) return;
             bool any = false;
