@@ -132,11 +132,13 @@ static class Host
 		return mesh != null ? mesh.text : null;
 	}
 
-	/// <summary>What `show` prints for an object without text: a slider's value, an image's sprite, else its pose, scale and alpha.</summary>
+	/// <summary>What `show` prints for an object without text: a slider's value, a toggle's state, an image's sprite, else its pose, scale, alpha and material.</summary>
 	public static string StateOf(GameObject go)
 	{
 		var slider = go.GetComponent<Slider>();
 		if (slider != null) return slider.value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+		var toggle = go.GetComponent<Toggle>();
+		if (toggle != null) return toggle.isOn ? "on" : "off";
 		var t = go.transform;
 		var image = go.GetComponent<Image>();
 		if (image != null && image.sprite != null) return "sprite " + image.sprite.name;
@@ -146,6 +148,8 @@ static class Host
 		if (anim != null && go.GetComponent<AnimalBehaviorTest>() == null) s += anim.enabled ? " animator on" : " animator off";
 		var sprite = go.GetComponent<SpriteRenderer>();
 		if (sprite != null) s += " alpha " + sprite.color.a.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+		var body = go.GetComponent<Renderer>();
+		if (body != null && body.sharedMaterial != null && body.sharedMaterial.name != "") s += " material " + body.sharedMaterial.name;
 		// An animal's animation as text: its locomotion state and the poses and attack its animator plays.
 		var a = go.GetComponent<AnimalBehaviorTest>();
 		if (a != null) s += " " + a.State.ToString().Replace("ANIMAL_", "").ToLower() + (a.IsLayDown ? " lying" : "") + (a.IsSleep ? " sleeping" : "")

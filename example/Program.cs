@@ -14,6 +14,9 @@ static class Program
 			if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[++i]));
 		}
+		// GAME_PLATFORM (a RuntimePlatform name) stands for the device the game runs on.
+		var platform = Environment.GetEnvironmentVariable("GAME_PLATFORM");
+		if (!string.IsNullOrEmpty(platform)) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform, true);
 		Scenes.Register();
 		EngineHost.LoadFirstScene(scene);
 		EngineHost.Run(0.1f);

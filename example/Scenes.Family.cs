@@ -2,7 +2,7 @@
 // preview (feed / play / heal) with its cameras and timers, breeding, the mate at home and the home cut
 // scenes. desert_scene: the NPC quest line with its dialog canvas, a scripted dialog trigger, the kill
 // quests, the mate's spot and the family spawner, location cut scenes, the photo booth, the chat, the
-// reminder notification and the prefs dump (GAME_PLATFORM=Android|IPhonePlayer sets the platform).
+// reminder notification and the prefs dump (on the platform that GAME_PLATFORM names).
 using System;
 using I2.Loc;
 using UnityEngine;
@@ -19,10 +19,12 @@ static partial class Scenes
 		var list = Fam.List(ui, ls);
 		var familyBtn = ls != null ? ls.familyTabRootObject : null;
 
-		// The chosen cub's stats window with its actions, and the preview view with the timers.
+		// The chosen cub's stats window with its actions (its view sits after its bars, so they wake before the
+		// view first draws them), and the preview view with the timers.
 		var stats = Host.Make("cubStatsWindow", ui, false);
-		var statsView = stats.AddComponent<CurrentCubView>();
-		Fam.Bars(statsView, stats.transform, "stats");
+		var statsBars = Host.Make("statsBars", stats.transform).transform;
+		var statsView = Host.Add<CurrentCubView>("statsView", stats.transform);
+		Fam.Bars(statsView, statsBars, "stats");
 		var info = ls != null && ls.InfoBtnParent != null ? ls.InfoBtnParent : Host.Make("infoBtnParent", ui);
 		var preview = Host.Make("cubPreview", ui, false);
 		var timers = preview.AddComponent<CurrentCubViewTimers>();
@@ -105,7 +107,6 @@ static partial class Scenes
 	{
 		var ui = Fam.Ui();
 		var ls = Fam.Links();
-		Fam.Platform();
 		Host.Add<PlayerPrefsMigration>("prefsMigration");
 		Host.Add<LocalNotificationController>("notifications");
 
@@ -176,9 +177,12 @@ static partial class Scenes
 		spawner.SpawnCubsPoint = Fam.Point("cubsSpot", new Vector3(-3, 0, -3));
 		spawner.MatePrefab = Scenes.Pet("Mate", 6);
 		spawner.CubPrefab = Scenes.Pet("Cub", 4);
-		spawner.CubPrefab.AddComponent<CubSkinChanger>();
-		// Choosing a cub also marks its saved skin in the cub skin window.
-		var cubRow = Fam.List(ui, ls).viewPrefab.GetComponent<Button>();
+		spawner.CubPrefab.AddComponent<CubSkinChanger>().renderers = new Renderer[] { spawner.CubPrefab.GetComponent<PetAi>().mobBodyRenderer };
+		// The family window's "hunt with family" toggle; choosing a cub also marks its saved skin in the cub skin window.
+		var family = Fam.List(ui, ls);
+		var hunt = Host.Add<Toggle>("huntToggle", family.transform).gameObject.AddComponent<HuntWithFamilyToggle>();
+		hunt.GetComponent<Toggle>().onValueChanged.AddPersistentListener(hunt, "SetHuntingWithFamily");
+		var cubRow = family.viewPrefab.GetComponent<Button>();
 		if (ls != null && ls.CubSkinChangerView != null) cubRow.onClick.AddPersistentListener(ls.CubSkinChangerView.GetComponent<SkinChangerButtonViewController>(), "SetCurrentSelectedSkin");
 
 		Fam.CutScenes(ui).gameObject.AddComponent<NotHomeCutSceneController>();
@@ -207,13 +211,6 @@ static class Fam
 	{
 		var c = Host.Named("Canvas");
 		return c != null ? c.GetComponent<UILinkSaver>() : null;
-	}
-
-	/// <summary>GAME_PLATFORM (a RuntimePlatform name) stands for the device the game runs on.</summary>
-	public static void Platform()
-	{
-		var p = Environment.GetEnvironmentVariable("GAME_PLATFORM");
-		if (!string.IsNullOrEmpty(p)) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), p, true);
 	}
 
 	/// <summary>A name text and the four bars of a cub view, named prefix + Name/Growth/Hunger/Joy/Health.</summary>

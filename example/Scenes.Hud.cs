@@ -225,9 +225,9 @@ static class Hud
 		l.PauseButtonRootObject = Host.Named("PauseButtonRootObject");
 		l.ActionButtonRules = Object.FindObjectsOfType<ActionButtonRule>(true);
 
-		// Character window: stats tab with the + buttons, settings tab.
+		// Character window: stats tab with the + buttons, settings tab. While it is open, creatures and pets stand still.
 		var win = Host.Make("characterWindow", c, false).transform;
-		var open = Btn("characterBtn", c, "Character", () => { win.gameObject.SetActive(true); cc.TurnLevelUpHighlight(false); });
+		var open = Btn("characterBtn", c, "Character", () => { win.gameObject.SetActive(true); cc.TurnLevelUpHighlight(false); GameController.Instance.IsOpenedCharacterScreen = true; });
 		l.highlighted = Host.Label("highlighted", open.transform, "New points!").gameObject;
 		l.highBackground = Host.Make("highBackground", c);
 		l.highlighted.SetActive(false);
@@ -236,7 +236,7 @@ static class Hud
 		var se = (l.settingsTab = Host.Make("settingsTab", win, false)).transform;
 		l.statsBtn = Btn("statsBtn", win, "Stats", () => { st.gameObject.SetActive(true); se.gameObject.SetActive(false); });
 		l.settingsBtn = Btn("settingsBtn", win, "Settings", () => { st.gameObject.SetActive(false); se.gameObject.SetActive(true); });
-		Btn("closeWindow", win, "Close", () => win.gameObject.SetActive(false));
+		Btn("closeWindow", win, "Close", () => { win.gameObject.SetActive(false); GameController.Instance.IsOpenedCharacterScreen = false; });
 		l.statsLeveLLabel = Host.Label("statsLeveLLabel", st);
 		l.totalExperience = Host.Label("totalExperience", st);
 		l.freePtsText = Host.Label("freePtsText", st);

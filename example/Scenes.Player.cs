@@ -143,6 +143,7 @@ static partial class Scenes
 		a.AddClipEvent("Roar", 0.2f, "CheetahRoar");
 		go.AddComponent<AnimalBehaviorTest>();
 		go.AddComponent<AnimalMotor>();
+		Host.Add<SkinnedMeshRenderer>("PlayerBody", go.transform); // the model that wears the skin
 		var aura = Host.Make("defaultAura", go.transform);
 		go.AddComponent<WeaponController>().weapons = new[] { new Weapon { name = "Default", weaponViews = new[] { aura } } };
 		go.AddComponent<PlayerMachine>();

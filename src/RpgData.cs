@@ -104,6 +104,7 @@ public static class RpgData
     public static bool IsHuntingWithFamily
     {
         get { return GetBool("hunt_family", false); }
+        set { SetBool("hunt_family", value); }
     }
 
     public static bool IsAlreadyReached50Lvl

@@ -115,19 +115,21 @@ public class EconomyTests
 	[Fact]
 	public void D9_PlayerAndCubSkinsBoughtAndKept()
 	{
-		var g = new GameRun().SavePrefs("velnotia_rpgdata_coins", 700, "velnotia_rpgdata_hunt_family", 1, "velnotia_cub_counter", 1, "velnotia_cub_ids", "0;", "velnotia_name0", "Tiny");
-		g.Play("press skinsBtn\nshow skin0\nshow priceForSkin\npress skin1\nshow priceForSkin\npress BuyButtonSkin\nshow coinsLabel\nshow BuyButtonSkin\n"
+		var g = new GameRun().SavePrefs("velnotia_rpgdata_coins", 700, "velnotia_cub_counter", 1, "velnotia_cub_ids", "0;", "velnotia_name0", "Tiny");
+		g.Play("press skinsBtn\nshow skin0\nshow priceForSkin\npress skin1\nshow priceForSkin\npress BuyButtonSkin\nshow coinsLabel\nshow BuyButtonSkin\nshow PlayerBody\n"
 			+ "press skin2\nshow priceForSkin\npress BuyButtonSkin\nshow SkinMoneyNotificatorText\npress skinCloseBtn", Desert);
 		g.Shown("skin0", "sprite Pressed");
 		g.Shown("priceForSkin", Gone, "300", "600"); // an owned skin has no price
 		g.Shown("coinsLabel", "400");
+		Assert.EndsWith("material skin_snow", g.Shows("PlayerBody")[0]); // worn by the model
 		g.Shown("BuyButtonSkin", Gone);
 		g.Shown("SkinMoneyNotificatorText", "Not enough coins");
-		g.Play("press skinsBtn\nshow skin1\npress skinCloseBtn\npress familyBtn\npress cubItem(Clone)\nshow cubSkin0\npress cubSkin1\nshow CubpriceForSkin\npress CubBuyButtonSkin\nshow coinsLabel", Desert);
+		g.Play("press skinsBtn\nshow skin1\npress skinCloseBtn\npress familyBtn\npress huntToggle\npress cubItem(Clone)\nshow cubSkin0\npress cubSkin1\nshow CubpriceForSkin\npress CubBuyButtonSkin\nshow coinsLabel\nshow CubBody", Desert);
 		g.Shown("skin1", "sprite Pressed"); // the next start wears the bought skin
 		g.Shown("cubSkin0", "sprite Pressed"); // the cub's saved skin is marked when its window opens
 		g.Shown("CubpriceForSkin", "300");
 		g.Shown("coinsLabel", "100");
+		Assert.EndsWith("material skin_snow", g.Shows("CubBody")[0]);
 		Assert.Equal("1", g.Pref("velnotia_skin_current_player"));
 		Assert.Equal("1", g.Pref("velnotia_skin_current_0")); // cub 0
 	}

@@ -131,11 +131,16 @@ public class FamilyTests
 	}
 
 	[Fact]
-	public void E9_TheFamilyJoinsTheHuntInTheDesert()
+	public void E9_TheHuntToggleBringsTheFamilyIntoTheDesertAndIsKept()
 	{
-		var g = Cubs(0, "Tiny Spot", "velnotia_rpgdata_hunt_family", 1, "velnotia_rpgdata_find_mate", 1);
-		g.Play("show", Desert);
-		Assert.Contains("MateLabel: Mate\nCubLabel: Tiny\nCubLabel: Spot\n", g.Output);
+		var g = Cubs(0, "Tiny Spot", "velnotia_rpgdata_find_mate", 1);
+		g.Play("show MateLabel\npress familyBtn\npress huntToggle\nshow", Desert);
+		g.Shown("MateLabel", Gone);
+		Assert.Contains("MateLabel: Mate\nCubLabel: Tiny\nCubLabel: Spot\n", g.Printed("show")[0]);
+		g.Play("show CubLabel\npress familyBtn\nshow huntToggle\npress huntToggle\nwait 0.1\nshow CubLabel", Desert);
+		g.Shown("CubLabel", "Spot", Gone);
+		g.Shown("huntToggle", "on");
+		Assert.Equal("0", g.Pref("velnotia_rpgdata_hunt_family"));
 	}
 
 	// ---- F: quests and dialogs ----
@@ -238,24 +243,21 @@ public class FamilyTests
 	}
 
 	[Fact]
-	public void G4_OnIosEverySavedPrefIsLogged()
+	public void G4_OnIosEverySavedPrefIsLoggedFromTheDevicePlist()
 	{
-		// The path the code reads on iOS (it names the device's folders, so the test writes it at the root).
-		string dir = "/Apps/com.velnotia.animalsim/Library/Preferences", file = dir + "/com.velnotia.animalsim.plist";
-		bool made = !Directory.Exists("/Apps");
-		Directory.CreateDirectory(dir);
-		try
-		{
-			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><plist version=\"1.0\"><dict>"
-				+ "<key>velnotia_rpgdata_coins</key><integer>120</integer><key>velnotia_rpgdata_player_name</key><string>Tom</string>"
-				+ "<key>velnotia_rpgdata_music</key><real>0.5</real></dict></plist>");
-			var g = new GameRun();
-			g.Env["GAME_PLATFORM"] = "IPhonePlayer";
-			g.Play("", Desert);
-			Assert.Contains("[PLayerPrefsMigration]: velnotia_rpgdata_coins : 120\n[PLayerPrefsMigration]: velnotia_rpgdata_player_name : Tom\n"
-				+ "[PLayerPrefsMigration]: velnotia_rpgdata_music : 0.5\nvelnotia_rpgdata_music\nvelnotia_rpgdata_player_name\nvelnotia_rpgdata_coins\n", g.Output);
-		}
-		finally { if (made) Directory.Delete("/Apps", true); else File.Delete(file); }
+		var g = new GameRun();
+		g.Env["GAME_PLATFORM"] = "IPhonePlayer";
+		g.Play(KillZebra + "\npress characterBtn\npress settingsBtn\ntype musicSlider 0.5", Desert);
+		string[] saved;
+		using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(g.DataDir, "playerprefs.json"))))
+			saved = doc.RootElement.EnumerateObject().SelectMany(s => s.Value.EnumerateObject()).Select(p => "[PLayerPrefsMigration]: " + p.Name + " : " + p.Value + "\n").ToArray();
+		g.Play("", Desert);
+		Assert.Contains("[PLayerPrefsMigration]: velnotia_rpgdata_coins : 10\n", saved);
+		Assert.Contains("[PLayerPrefsMigration]: velnotia_rpgdata_music : 0.5\n", saved);
+		Assert.Contains("[PLayerPrefsMigration]: velnotia_spin_last_time : ", string.Concat(saved));
+		Assert.All(saved, line => Assert.Contains(line, g.Output));
+		Assert.True(File.Exists(Path.Combine(g.DataDir, "Apps/com.velnotia.animalsim/Library/Preferences/com.velnotia.animalsim.plist")));
+		Assert.False(Directory.Exists("/Apps"));
 	}
 
 	// ---- rules ----

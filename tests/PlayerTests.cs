@@ -149,7 +149,7 @@ public class PlayerTests
 	[Fact]
 	public void B10_TheMateFollowsAndJoinsTheFight()
 	{
-		var g = Play("goto Tiger(Clone)\npress attackBtn\nwait 4\nshow MateBody", "velnotia_rpgdata_find_mate", 1, "velnotia_rpgdata_hunt_family", 1);
+		var g = Play("press familyBtn\npress huntToggle\npress closeFamilyBtn\ngoto Tiger(Clone)\npress attackBtn\nwait 4\nshow MateBody", "velnotia_rpgdata_find_mate", 1);
 		var m = Regex.Match(g.Shows("MateBody")[0], @"pos \((-?[\d.]+), 0\.0, (-?[\d.]+)\)");
 		double dx = double.Parse(m.Groups[1].Value) + 12, dz = double.Parse(m.Groups[2].Value) + 10;
 		Assert.True(Math.Sqrt(dx * dx + dz * dz) < 3, "the mate ran from (2, -3) to the tiger at (-12, -10)");

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI Selectable and Button (HUD and window buttons; clicks come from PointerInput).
+// Stand-in for UnityEngine.UI Selectable, Button and Toggle (HUD and window buttons, the family window's toggle; clicks come from PointerInput).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -45,6 +45,22 @@ namespace UnityEngine.UI
 		{
 			if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
 			Press();
+		}
+	}
+
+	public class Toggle : Selectable, IPointerClickHandler
+	{
+		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
+		bool m_IsOn;
+		public ToggleEvent onValueChanged = new ToggleEvent();
+
+		// Listeners hear only real changes; a click flips the value while active and interactable.
+		public bool isOn { get => m_IsOn; set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); } }
+		public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
+
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (IsActive() && IsInteractable()) isOn = !isOn;
 		}
 	}
 }

@@ -1,8 +1,10 @@
-// Stand-in for UnityEngine.PlayerPrefs (all saved progress): typed keys kept in <persistentDataPath>/playerprefs.json, loaded lazily and written on every change.
+// Stand-in for UnityEngine.PlayerPrefs (all saved progress): typed keys kept in <persistentDataPath>/playerprefs.json, loaded lazily and written on every change;
+// on iOS also kept as the device's prefs plist (Apps/<bundle>/Library/Preferences/<bundle>.plist, the data folder standing for the device's root).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using Claunia.PropertyList;
 
 namespace UnityEngine
 {
@@ -70,6 +72,13 @@ namespace UnityEngine
 				}
 				File.WriteAllBytes(Path.Combine(_dir, FileName), stream.ToArray());
 			}
+			if (Application.platform != RuntimePlatform.IPhonePlayer) return;
+			string id = Application.bundleIdentifier;
+			var plist = new FileInfo(Path.Combine(_dir, "Apps", id, "Library", "Preferences", id + ".plist"));
+			plist.Directory.Create();
+			var dict = new NSDictionary();
+			foreach (var kv in vals) dict.Add(kv.Key, NSObject.Wrap(kv.Value));
+			PropertyListParser.SaveAsXml(dict, plist);
 		}
 
 		static void Set(string key, object value)
