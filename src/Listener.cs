@@ -18,25 +18,5 @@ namespace AssemblyCSharp
 		{
 			Debug.Log("[Chat] disconnect done: " + eventObj.getResult());
 		}
-
-		public void onSendChatDone(byte result)
-		{
-			Debug.Log("[Chat] send chat done: " + result);
-		}
-
-		public void onChatReceived(ChatEvent eventObj)
-		{
-			Debug.Log("[Chat] " + eventObj.getSender() + ": " + eventObj.getMessage());
-		}
-
-		public void onSubscribeRoomDone(RoomEvent eventObj)
-		{
-			Debug.Log("[Chat] subscribe room done: " + eventObj.getResult());
-		}
-
-		public void onJoinRoomDone(RoomEvent eventObj)
-		{
-			Debug.Log("[Chat] join room done: " + eventObj.getResult());
-		}
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.UI
 		bool m_Interactable = true;
 
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-		public bool isPointerDown { get; private set; }
 
 		// Interactable unless switched off here or by a CanvasGroup above it (as Unity's CanvasGroup.interactable).
 		public virtual bool IsInteractable()
@@ -24,8 +23,8 @@ namespace UnityEngine.UI
 			}
 			return true;
 		}
-		public virtual void OnPointerDown(PointerEventData eventData) { if (IsInteractable()) isPointerDown = true; }
-		public virtual void OnPointerUp(PointerEventData eventData) { isPointerDown = false; }
+		public virtual void OnPointerDown(PointerEventData eventData) { }
+		public virtual void OnPointerUp(PointerEventData eventData) { }
 	}
 
 	public class Button : Selectable, IPointerClickHandler

@@ -9,20 +9,17 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 
 		float m_MinValue, m_MaxValue = 1f, m_Value;
-		bool m_WholeNumbers;
 		SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 		public float minValue { get => m_MinValue; set { if (m_MinValue == value) return; m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get => m_MaxValue; set { if (m_MaxValue == value) return; m_MaxValue = value; Set(m_Value); } }
-		public bool wholeNumbers { get => m_WholeNumbers; set { if (m_WholeNumbers == value) return; m_WholeNumbers = value; Set(m_Value); } }
-		public virtual float value { get => wholeNumbers ? (float)Math.Round(m_Value) : m_Value; set => Set(value); }
+		public virtual float value { get => m_Value; set => Set(value); }
 
-		// Clamped to [minValue, maxValue] (rounded with wholeNumbers); listeners hear only real changes.
+		// Clamped to [minValue, maxValue]; listeners hear only real changes.
 		protected virtual void Set(float input, bool sendCallback = true)
 		{
 			float v = Mathf.Clamp(input, minValue, maxValue);
-			if (wholeNumbers) v = (float)Math.Round(v);
 			if (m_Value == v) return;
 			m_Value = v;
 			if (sendCallback) m_OnValueChanged.Invoke(v);
@@ -35,12 +32,7 @@ namespace UnityEngine.UI
 
 		float m_Value;
 		ScrollEvent m_OnValueChanged = new ScrollEvent();
-		public int numberOfSteps { get; set; }
-		public float value
-		{
-			get { float v = m_Value; if (numberOfSteps > 1) v = (float)Math.Round(v * (numberOfSteps - 1)) / (numberOfSteps - 1); return v; }
-			set => Set(value);
-		}
+		public float value { get => m_Value; set => Set(value); }
 
 		void Set(float input, bool sendCallback = true)
 		{

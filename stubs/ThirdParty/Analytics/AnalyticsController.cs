@@ -1,19 +1,14 @@
 // Stand-in for the game's analytics facade AnalyticsController (kills, deaths, levels, quests, wheel, rating, social links): one log line per event, no SDK.
 using System;
-using System.Collections.Generic;
 
 public class AnalyticsController
 {
 	static readonly AnalyticsController _instance = new AnalyticsController();
 	public static AnalyticsController Instance { get { return _instance; } }
 
-	// Every event sent, as logged without the "Analytics: " prefix, for tests.
-	public static readonly List<string> Events = new List<string>();
-
 	static void Track(string name, object param = null)
 	{
 		string e = param == null ? name : name + " " + param;
-		Events.Add(e);
 		Console.WriteLine("Analytics: " + e);
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the ShepHertz AppWarp client SDK (appwarp.cs, the chat window and AssemblyCSharp.Listener): a local "server" that records calls, connects to nothing and answers with success callbacks.
+// Stand-in for the ShepHertz AppWarp client SDK (appwarp.cs, the chat window and AssemblyCSharp.Listener): a local "server" that logs calls, connects to nothing and answers with success callbacks.
 using System;
 using System.Collections.Generic;
 
@@ -13,24 +13,11 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 		public byte getResult() => _result;
 	}
 
-	public class RoomEvent
-	{
-		readonly byte _result; 
-		public byte getResult() => _result;
-	}
-
-	public class ChatEvent
-	{
-		readonly string _sender, _message;
-		public string getSender() => _sender;
-		public string getMessage() => _message;
-	}
-
 	public interface ConnectionRequestListener { void onConnectDone(ConnectEvent eventObj); void onDisconnectDone(ConnectEvent eventObj); }
-	public interface ChatRequestListener { void onSendChatDone(byte result); }
-	public interface NotifyListener { void onChatReceived(ChatEvent eventObj); }
-	public interface RoomRequestListener { void onSubscribeRoomDone(RoomEvent eventObj); void onJoinRoomDone(RoomEvent eventObj); }
-	// Nothing in the game sends updates, lobby, zone or turn-based requests: markers only.
+	// Nothing in the game chats, joins rooms or sends updates, lobby, zone or turn-based requests: markers only.
+	public interface ChatRequestListener { }
+	public interface NotifyListener { }
+	public interface RoomRequestListener { }
 	public interface UpdateRequestListener { }
 	public interface LobbyRequestListener { }
 	public interface ZoneRequestListener { }
@@ -39,14 +26,11 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 	public class WarpClient
 	{
 		static WarpClient _instance;
-		// Every call made on the client, in order ("Connect Tom", ...), for tests.
-		public static readonly List<string> Calls = new List<string>();
 
 		readonly List<object> _listeners = new List<object>();
-		string _user, _room;
-		readonly HashSet<string> _subscribed = new HashSet<string>();
+		string _user;
 
-		static void Record(string call) { Calls.Add(call); Console.WriteLine("WarpClient." + call); }
+		static void Record(string call) { Console.WriteLine("WarpClient." + call); }
 
 		public static void initialize(string apiKey, string secretKey) { Record("initialize " + apiKey); GetInstance(); }
 		public static WarpClient GetInstance() => _instance ?? (_instance = new WarpClient());
@@ -75,7 +59,7 @@ namespace com.shephertz.app42.gaming.multiplayer.client
 		{
 			Record("Disconnect");
 			if (_user == null) return;
-			_user = _room = null; _subscribed.Clear();
+			_user = null;
 			Each<ConnectionRequestListener>(l => l.onDisconnectDone(new ConnectEvent(WarpResponseResultCode.SUCCESS)));
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Android local-notification plugin (Velnotia.Notifications; LocalNotificationController schedules the reminder): builders by name, scheduled notifications are logged and kept in a list.
+// Stand-in for the Android local-notification plugin (Velnotia.Notifications; LocalNotificationController schedules the reminder): builders by name, scheduled notifications are logged.
 using System;
 using System.Collections.Generic;
 
@@ -8,10 +8,7 @@ namespace Velnotia.Notifications
 	{
 		public int Id { get; internal set; }
 		public string Name { get; internal set; }
-		public string Title { get; internal set; }
-		public string Body { get; internal set; }
 		public string LargeIcon { get; internal set; }
-		public long DelayMilliseconds { get; internal set; }
 		public override string ToString() { return Name + " #" + Id + " (large icon " + (LargeIcon ?? "none") + ")"; }
 	}
 
@@ -19,17 +16,16 @@ namespace Velnotia.Notifications
 	{
 		readonly Notification _n;
 
-		public NotificationBuilder(int id, string title, string body)
+		public NotificationBuilder(int id, string title)
 		{
-			_n = new Notification { Id = id, Name = title, Title = title, Body = body };
+			_n = new Notification { Id = id, Name = title };
 		}
 
 		public NotificationBuilder setLargeIcon(string icon) { _n.LargeIcon = icon; return this; }
-		public NotificationBuilder setDelay(long milliseconds) { _n.DelayMilliseconds = milliseconds; return this; }
 
 		public Notification build()
 		{
-			return new Notification { Id = _n.Id, Name = _n.Name, Title = _n.Title, Body = _n.Body, LargeIcon = _n.LargeIcon, DelayMilliseconds = _n.DelayMilliseconds };
+			return new Notification { Id = _n.Id, Name = _n.Name, LargeIcon = _n.LargeIcon };
 		}
 	}
 
@@ -38,10 +34,8 @@ namespace Velnotia.Notifications
 		// The builders configured in the plugin's settings; the game uses only "reminder".
 		static readonly Dictionary<string, Func<NotificationBuilder>> Builders = new Dictionary<string, Func<NotificationBuilder>>
 		{
-			{ "reminder", () => new NotificationBuilder(1, "reminder", "").setDelay(24L * 3600 * 1000) },
+			{ "reminder", () => new NotificationBuilder(1, "reminder") },
 		};
-
-		public static readonly List<Notification> Scheduled = new List<Notification>();
 
 		public static NotificationBuilder GetNotificationBuilderByName(string name)
 		{
@@ -51,8 +45,6 @@ namespace Velnotia.Notifications
 
 		public static void scheduleNotification(Notification notification)
 		{
-			Scheduled.RemoveAll(n => n.Id == notification.Id);
-			Scheduled.Add(notification);
 			Console.WriteLine("Notification scheduled: " + notification);
 		}
 	}

@@ -252,7 +252,6 @@ namespace UnityEngine
 
 		static void Load(string name, LoadSceneMode mode, AsyncOperation op)
 		{
-			int old = SceneManager.activeHandle;
 			if (mode == LoadSceneMode.Single)
 			{
 				var roots = objects.FindAll(g => !g._destroyed && g._transform._parent == null && !g._ddol && !g._prefab);
@@ -260,8 +259,6 @@ namespace UnityEngine
 				foreach (var r in roots) r.Subtree(all);
 				Sleep(all.FindAll(g => g.activeInHierarchy));
 				foreach (var r in roots) DestroyNow(r);
-				foreach (var kv in SceneManager.scenes)
-					if (kv.Key > 0 && kv.Value.loaded) { kv.Value.loaded = false; SceneManager.RaiseUnloaded(kv.Key); }
 				Cleanup();
 				Time._level = 0;
 			}
@@ -275,7 +272,6 @@ namespace UnityEngine
 			WakeAll();
 			Cleanup();
 			op?.Finish();
-			SceneManager.RaiseLoaded(h, mode, old);
 		}
 
 		// ---- finding ----

@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		internal sealed class Info { internal string name; internal int buildIndex; internal bool loaded; }
+		internal sealed class Info { internal string name; internal int buildIndex; }
 		internal static readonly Dictionary<int, Info> scenes = new Dictionary<int, Info>();
 		internal const int ddolHandle = -1;
 		static int nextHandle = 1;
@@ -28,7 +28,7 @@ namespace UnityEngine.SceneManagement
 
 		internal static Info Get(int h)
 		{
-			if (h == ddolHandle && !scenes.ContainsKey(h)) scenes[h] = new Info { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
+			if (h == ddolHandle && !scenes.ContainsKey(h)) scenes[h] = new Info { name = "DontDestroyOnLoad", buildIndex = -1 };
 			return scenes.TryGetValue(h, out var i) ? i : null;
 		}
 		// The scene new objects belong to: the one being built, else the active one.
@@ -36,24 +36,8 @@ namespace UnityEngine.SceneManagement
 		internal static int NewScene(string name)
 		{
 			int h = nextHandle++;
-			scenes[h] = new Info { name = name, buildIndex = EngineHost.sceneOrder.IndexOf(name), loaded = true };
+			scenes[h] = new Info { name = name, buildIndex = EngineHost.sceneOrder.IndexOf(name) };
 			return h;
-		}
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		public static event Action<Scene> sceneUnloaded;
-		public static event Action<Scene, Scene> activeSceneChanged;
-		internal static void RaiseLoaded(int h, LoadSceneMode mode, int oldActive)
-		{
-			try
-			{
-				if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(new Scene(oldActive), new Scene(h));
-				sceneLoaded?.Invoke(new Scene(h), mode);
-			}
-			catch (Exception e) { Msg.Report(e, "SceneManager.sceneLoaded"); }
-		}
-		internal static void RaiseUnloaded(int h)
-		{
-			try { sceneUnloaded?.Invoke(new Scene(h)); } catch (Exception e) { Msg.Report(e, "SceneManager.sceneUnloaded"); }
 		}
 
 		public static Scene GetActiveScene() { return new Scene(activeHandle); }

@@ -8,7 +8,6 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5, AllLayers = -1;
-        public static bool queriesHitTriggers = true;
 
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>(new PairEq());
         static readonly HashSet<int> ignoredLayers = new HashSet<int>();
@@ -35,7 +34,7 @@ namespace UnityEngine
         static bool Passes(Collider c, int mask, QueryTriggerInteraction q)
         {
             if ((mask & (1 << c.gameObject.layer)) == 0) return false;
-            if (c.isTrigger && (q == QueryTriggerInteraction.Ignore || (q == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers))) return false;
+            if (c.isTrigger && q == QueryTriggerInteraction.Ignore) return false;
             return true;
         }
 

@@ -7,17 +7,14 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public bool orthographic;
-        public float orthographicSize = 5f;
         public RenderTexture targetTexture;
-        public int renderCount;
 
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
         public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } set { } }
 
         // Draws nothing: the target keeps its blank pixels.
-        public void Render() { renderCount++; }
+        public void Render() { }
 
         Vector3 Right() { Vector3 u = transform.up, f = transform.forward; return new Vector3(u.y * f.z - u.z * f.y, u.z * f.x - u.x * f.z, u.x * f.y - u.y * f.x); }
         float TanHalf() { return (float)Math.Tan(fieldOfView * 0.5 * Math.PI / 180.0); }
@@ -27,7 +24,6 @@ namespace UnityEngine
         {
             float x = v.x * 2f - 1f, y = v.y * 2f - 1f;
             Vector3 f = transform.forward, u = transform.up, r = Right(), p = transform.position;
-            if (orthographic) return p + r * (x * orthographicSize * aspect) + u * (y * orthographicSize) + f * v.z;
             float t = TanHalf();
             return p + (f + r * (x * t * aspect) + u * (y * t)) * v.z;
         }
@@ -36,7 +32,7 @@ namespace UnityEngine
         public Ray ViewportPointToRay(Vector3 v)
         {
             Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
-            Vector3 dir = orthographic ? transform.forward : (near - transform.position);
+            Vector3 dir = near - transform.position;
             return new Ray(near, dir.normalized);
         }
         public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }

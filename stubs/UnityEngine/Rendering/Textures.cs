@@ -53,7 +53,7 @@ namespace UnityEngine
             s.Write(b, 0, b.Length);
         }
 
-        // Takes the size from a PNG or JPEG header; the pixels stay blank.
+        // Takes the size from a PNG header; the pixels stay blank.
         public bool LoadImage(byte[] data, bool markNonReadable = false)
         {
             if (data == null || data.Length < 24) return false;
@@ -61,16 +61,6 @@ namespace UnityEngine
             {
                 Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
                 return true;
-            }
-            if (data[0] == 0xFF && data[1] == 0xD8)
-            {
-                for (int i = 2; i + 8 < data.Length;)
-                {
-                    if (data[i] != 0xFF) { i++; continue; }
-                    int m = data[i + 1];
-                    if (m >= 0xC0 && m <= 0xC3) { Resize(data[i + 7] << 8 | data[i + 8], data[i + 5] << 8 | data[i + 6]); return true; }
-                    i += 2 + (data[i + 2] << 8 | data[i + 3]);
-                }
             }
             return false;
         }
