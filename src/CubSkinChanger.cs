@@ -56,7 +56,7 @@ public class CubSkinChanger : AbstractSkinChanger
     /// </summary>
     void OnIdChanged(string newId)
     {
-        if(!_id.Equals(newId))
+        if(_id != newId)
         {
             _id = newId;
         }

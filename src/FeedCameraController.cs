@@ -25,9 +25,9 @@ public class FeedCameraController : FlyingCamera {
 
         CubesManager.Instance.CurrentCub.Chew ();
 
-        if(sessionProgress >= 1.0f)
+        if(sessionProgress >= 1.0f && sessionProgress - sessionProgressDelta * Time.deltaTime < 1.0f)
         {
-            // Once the bar is full, every Eat call spawns another particles instance.
+            // The Eat call that fills the bar spawns one particles instance.
             Instantiate (particles);
         }
     }

@@ -15,7 +15,7 @@ public class OverlayStoreButtonsController : MonoBehaviour
         if (overlays.Length <= index)
         {
             Debug.LogError("Current index: " + index + " is greater than array lenght");
-            // Cleared here, yet a negative index skips this branch and keeps the old value.
+            // Cleared here; a negative index is cleared below.
             CurrentObject = null;
         }
 
@@ -35,6 +35,10 @@ public class OverlayStoreButtonsController : MonoBehaviour
         if (index >= 0 && index < overlays.Length)
         {
             CurrentObject = overlays[index];
+        }
+        else
+        {
+            CurrentObject = null;
         }
     }
 }

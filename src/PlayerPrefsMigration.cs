@@ -1,6 +1,7 @@
 using PlistCS;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using UnityEngine;
@@ -48,9 +49,14 @@ public class PlayerPrefsMigration : MonoBehaviour
 
             Debug.Log("*****************************************");
 
-            // The same file is read again through the plist reader; the cast throws if its root is
-            // not a dictionary.
-            Dictionary<string, object> pref = (Dictionary<string, object>)Plist.readPlist(info.FullName);
+            // The file is a <map> of <int>, <float> and <string> entries, each named by its key.
+            Dictionary<string, object> pref = new Dictionary<string, object>();
+            foreach (XmlElement entry in doc.DocumentElement.SelectNodes("*"))
+            {
+                String value = entry.GetAttribute("value");
+                pref[entry.GetAttribute("name")] = entry.Name == "int" ? (object)Int32.Parse(value, CultureInfo.InvariantCulture)
+                    : entry.Name == "float" ? (object)Single.Parse(value, CultureInfo.InvariantCulture) : entry.InnerText;
+            }
             keys = new string[pref.Count];
             pref.Keys.CopyTo(keys, 0);
 
@@ -62,8 +68,9 @@ public class PlayerPrefsMigration : MonoBehaviour
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             // iOS keeps PlayerPrefs in a plist named after the bundle identifier under
-            // Library/Preferences.
-            String filePath = String.Format("/Apps/{0}/Library/Preferences/{1}.plist", Application.bundleIdentifier, Application.bundleIdentifier);
+            // Library/Preferences, in the app's container beside the Documents folder that
+            // persistentDataPath names.
+            String filePath = String.Format("{0}/../Library/Preferences/{1}.plist", Application.persistentDataPath, Application.bundleIdentifier);
             String[] keys = { };
 
             // The formatted path is never empty, so this branch always runs.

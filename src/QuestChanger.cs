@@ -40,6 +40,14 @@ public class QuestChanger : MonoBehaviour
     }
 
     /// <summary>
+    /// Disabling or destroying the object stops the wait, so the next handover may start.
+    /// </summary>
+    private void OnDisable()
+    {
+        isNewQuestProccess = false;
+    }
+
+    /// <summary>
     /// Closes the finished quest, waits five seconds, reopens it as active, then allows the next
     /// handover.
     /// </summary>

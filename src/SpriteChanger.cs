@@ -10,13 +10,14 @@ public class SpriteChanger : MonoBehaviour
     public Sprite Pressed;
 
     /// <summary>
-    /// Reset to true on each enable, without changing the shown sprite.
+    /// Reset to true on each enable, with the Active sprite shown again.
     /// </summary>
     bool _active = true;
 
     void OnEnable()
     {
         _active = true;
+        GetComponent<Image>().sprite = Active;
     }
 
     void Start()

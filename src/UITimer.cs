@@ -45,10 +45,9 @@ public class UITimer : MonoBehaviour
 		if(startDate > nowDate)
 		{
 			TimeSpan t = TimeSpan.FromMilliseconds(startDate - nowDate);
-			// Building a DateTime from the span's ticks formats the span as a time of day, so a
-			// wait of 24 hours or more wraps; 25 hours shows as "01:00:00".
+			// Hours are counted whole, so a wait of 25 hours shows as "25:00:00".
 			DateTime dt = new DateTime(t.Ticks);
-			_text.text = dt.ToString("HH:mm:ss");
+			_text.text = ((int)t.TotalHours).ToString("00") + dt.ToString(":mm:ss");
 		}
 		else
 		{

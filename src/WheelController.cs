@@ -45,7 +45,7 @@ public class WheelController : MonoBehaviour
     /// <summary>
     /// Free-spin refill interval: eight hours, which is 28,800,000 ms.
     /// </summary>
-    private long DayTimeSpan = (long) new TimeSpan(0, 8, 0).TotalMilliseconds;
+    private long DayTimeSpan = (long) new TimeSpan(8, 0, 0).TotalMilliseconds;
 
     private bool _freeSpinsEnded;
 

@@ -217,7 +217,7 @@ public class EconomyTests
 	[Fact]
 	public void FreeSpinsRefillAfterEightHoursAndWithoutCoinsTheMoneyPopUpShowsOnce()
 	{
-		var g = new GameRun().SavePrefs("velnotia_free_spins", 0, "velnotia_spin_last_time", Ago(60));
+		var g = new GameRun().SavePrefs("velnotia_free_spins", 0, "velnotia_spin_last_time", Ago(3600));
 		g.Play("press wheelBtn\npress spinBtn\nshow moneyText\npress closeMoney\npress spinBtn\nshow moneyText\nshow freeSpins", Desert);
 		Assert.StartsWith("Not enough coins", g.Shows("moneyText")[0]);
 		Assert.Equal(Gone, g.Shows("moneyText")[1]);
@@ -237,6 +237,9 @@ public class EconomyTests
 		g.Play("show coinsLabel", Home);
 		g.Shown("coinsLabel", "50");
 		Assert.Equal("1", g.Pref("opened_day_reward"));
+		g.SavePrefs("opened_day_reward", 0, "reward_lst_time_checked", Ago(3600)); // day 3 was claimed an hour ago
+		g.Play("show coinsLabel", Home);
+		g.Shown("coinsLabel", "0");
 	}
 
 	[Fact]

@@ -76,11 +76,13 @@ public class FamilyTests
 	public void E4_FeedingSpendsMeatLowersHungerAndStartsTheHungerTimer()
 	{
 		var g = Cubs(1000, "Tiny", "velnotia_rpgdata_meat", 3); // hunger has filled up
-		g.Play("press familyBtn\npress cubItem(Clone)\npress feedBtn\nshow hungerTimer\ndown ham\nwait 1.6\nup ham\nshow hungerTimer\nshow meatCountLabel", Home);
+		g.Play("press familyBtn\npress cubItem(Clone)\npress feedBtn\nshow hungerTimer\ndown ham\nwait 1.6\nup ham\nshow hungerTimer\nshow meatCountLabel\nshow particles(Clone)#1\nshow particles(Clone)#2", Home);
 		var timer = g.Shows("hungerTimer");
 		Assert.Equal("--:--:--", timer[0]);
 		Assert.Matches("^00:03:5\\d$", timer[1]); // 0.333 x 12 min
 		g.Shown("meatCountLabel", "2/10");
+		Assert.NotEqual(Gone, g.Shows("particles(Clone)#1")[0]);
+		g.Shown("particles(Clone)#2", Gone); // one burst when the bar fills
 		Near(0.667, g, "velnotia_hunger0");
 	}
 
@@ -159,6 +161,7 @@ public class FamilyTests
 		Assert.Equal("270", g.Pref("velnotia_rpgsys_total_xpforobj_player"));
 		Assert.Equal("2", g.Pref("velnotia_quest_index_"));
 		Assert.DoesNotContain("Exception", g.Output);
+		Assert.DoesNotContain("Exception", g.Play("", Desert)); // every quest done
 	}
 
 	[Fact]
@@ -249,14 +252,14 @@ public class FamilyTests
 		g.Env["GAME_PLATFORM"] = "IPhonePlayer";
 		g.Play(KillZebra + "\npress characterBtn\npress settingsBtn\ntype musicSlider 0.5", Desert);
 		string[] saved;
-		using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(g.DataDir, "playerprefs.json"))))
+		using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(g.DataDir, "Documents/playerprefs.json"))))
 			saved = doc.RootElement.EnumerateObject().SelectMany(s => s.Value.EnumerateObject()).Select(p => "[PLayerPrefsMigration]: " + p.Name + " : " + p.Value + "\n").ToArray();
 		g.Play("", Desert);
 		Assert.Contains("[PLayerPrefsMigration]: velnotia_rpgdata_coins : 10\n", saved);
 		Assert.Contains("[PLayerPrefsMigration]: velnotia_rpgdata_music : 0.5\n", saved);
 		Assert.Contains("[PLayerPrefsMigration]: velnotia_spin_last_time : ", string.Concat(saved));
 		Assert.All(saved, line => Assert.Contains(line, g.Output));
-		Assert.True(File.Exists(Path.Combine(g.DataDir, "Apps/com.velnotia.animalsim/Library/Preferences/com.velnotia.animalsim.plist")));
+		Assert.True(File.Exists(Path.Combine(g.DataDir, "Library/Preferences/com.velnotia.animalsim.plist")));
 		Assert.False(Directory.Exists("/Apps"));
 	}
 

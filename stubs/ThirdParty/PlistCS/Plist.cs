@@ -1,7 +1,5 @@
 // Stand-in for the PlistCS plist reader (PlayerPrefsMigration reads the device prefs file); parsing is handed on to the NuGet package plist-cil.
-// A rooted path is read inside the data folder, which stands for the device's root.
 using System.Collections.Generic;
-using System.IO;
 using Claunia.PropertyList;
 
 namespace PlistCS
@@ -11,7 +9,6 @@ namespace PlistCS
 		// Dictionaries become Dictionary<string, object>, arrays List<object>; integers int (long when large), reals float.
 		public static object readPlist(string path)
 		{
-			if (Path.IsPathRooted(path)) path = Path.Combine(UnityEngine.Application.persistentDataPath, path.Substring(Path.GetPathRoot(path).Length));
 			return Convert(PropertyListParser.Parse(path));
 		}
 

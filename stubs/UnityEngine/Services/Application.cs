@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static string bundleIdentifier { get; set; } = "com.velnotia.animalsim";
 
-		// GAME_DATA_DIR, or ~/.game-data; created on first use.
+		// GAME_DATA_DIR, or ~/.game-data; created on first use. On iOS that folder stands for the app's container and this is its Documents folder.
 		public static string persistentDataPath
 		{
 			get
@@ -28,6 +28,7 @@ namespace UnityEngine
 				string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 				if (string.IsNullOrEmpty(dir))
 					dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-data");
+				if (_platform == RuntimePlatform.IPhonePlayer) dir = Path.Combine(dir, "Documents");
 				Directory.CreateDirectory(dir);
 				return dir;
 			}

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.PlayerPrefs (all saved progress): typed keys kept in <persistentDataPath>/playerprefs.json, loaded lazily and written on every change;
-// on iOS also kept as the device's prefs plist (Apps/<bundle>/Library/Preferences/<bundle>.plist, the data folder standing for the device's root).
+// on iOS also kept as the device's prefs plist (Library/Preferences/<bundle>.plist in the app's container, beside Documents).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,7 +74,7 @@ namespace UnityEngine
 			}
 			if (Application.platform != RuntimePlatform.IPhonePlayer) return;
 			string id = Application.bundleIdentifier;
-			var plist = new FileInfo(Path.Combine(_dir, "Apps", id, "Library", "Preferences", id + ".plist"));
+			var plist = new FileInfo(Path.Combine(_dir, "..", "Library", "Preferences", id + ".plist"));
 			plist.Directory.Create();
 			var dict = new NSDictionary();
 			foreach (var kv in vals) dict.Add(kv.Key, NSObject.Wrap(kv.Value));
