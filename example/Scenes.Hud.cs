@@ -286,7 +286,7 @@ static class Hud
 		var d = door.gameObject.AddComponent<DoorOpener>();
 		d.leftDoor = Host.Make("doorLeft", door);
 		d.rightDoor = Host.Make("doorRight", door);
-		d.leftAngle = -90;
+		d.leftAngle = 90;
 		d.rightAngle = 90;
 
 		var preview = Host.Add<SimpleRotator>("preview");

@@ -118,7 +118,9 @@ static partial class Scenes
 		go.tag = "Player";
 		go.layer = PlayerLayer;
 		go.AddComponent<ObjectId>().Id = "player";
-		go.AddComponent<RpgSystem>().xpPerLevel = new[] { 100, 200 };
+		var rpg = go.AddComponent<RpgSystem>();
+		rpg.xpPerLevel = new[] { 100, 200 };
+		rpg.isLevelsEndless = true; // levels go on past the table (badges at 50 and 100)
 		go.AddComponent<PlayerLiveSystem>();
 		var s = go.AddComponent<Stats>();
 		s.name = "Cheetah";

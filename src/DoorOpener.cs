@@ -31,8 +31,8 @@ public class DoorOpener : MonoBehaviour
 
     /// <summary>
     /// Each frame the door turns by angle times deltaTime, and that amount is taken off the
-    /// remaining angle. The left door swings the other way, so leftAngle is negative: at -90
-    /// degrees and a 0.02 s frame it turns -1.8 and -88.2 remain.
+    /// remaining angle. At 90 degrees and a 0.02 s frame it turns 1.8 and 88.2 remain; at -90
+    /// the door swings the other way. A step that carries the remaining angle past zero ends it.
     /// </summary>
     private IEnumerator openLeftDoor()
     {
@@ -45,7 +45,7 @@ public class DoorOpener : MonoBehaviour
 
             
             leftAngle -= da;
-            if (leftAngle >= 0)
+            if (leftAngle * da < 0)
                 leftAngle = 0;
             
             yield return null;

@@ -195,7 +195,7 @@ public class MobAi : IGrabbable
         Vector3 position = gameObject.transform.position;
         // The body is snapped to the terrain surface so it does not float or sink after being
         // carried.
-        position.y = Terrain.activeTerrain.SampleHeight(position);
+        position.y = Terrain.activeTerrain.SampleHeight(position) + Terrain.activeTerrain.transform.position.y;
         transform.position = position;
         // The dropped body gets a fresh 60 second timer before it is hidden.
         _hideBodyCoroutine = StartCoroutine(HideBodyIn(TimeHideUneatenEnemy));
@@ -396,9 +396,11 @@ public class MobAi : IGrabbable
             {
                 _aiState = AiState.STATE_RUNNUNG_AWAY;
                 _timeLeft = runAwayTime;
-                // Facing the player's own forward direction makes the scared mob run away along
-                // the line the player is looking.
-                transform.forward = RpgPlayerController.Instance.transform.forward;
+                // Facing away from the player's position makes the scared mob run away from it,
+                // flattened so it only turns around the vertical axis.
+                var away = transform.position - RpgPlayerController.Instance.transform.position;
+                away.y = 0;
+                transform.forward = away;
             }
             else
             {

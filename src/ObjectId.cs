@@ -3,7 +3,8 @@ using UnityEngine;
 public class ObjectId : MonoBehaviour 
 {
     /// <summary>
-    /// A new random GUID is assigned whenever an instance is created, so each copy gets its own id.
+    /// A new component gets a random GUID, which is then saved with the object, so copies of a
+    /// placed object or prefab keep its id and share the progress saved under it.
     /// </summary>
     public string Id = System.Guid.NewGuid().ToString();
 }

@@ -71,8 +71,8 @@ public class PowerUpButtonRuleController : ActionButtonRule
         }
         if (!RpgPlayerController.Instance.IsGrabbing && IsAllowedToUseSkill())
         {
-            // Mana must strictly exceed the cost: with cost 20, mana 20 only dims the sprite.
-            if (mana > manaSkill.manaCost)
+            // Mana must cover the cost, as for casting: with cost 20, mana 20 enables the button.
+            if (mana >= manaSkill.manaCost)
             {
                 EnableButton(true);
             }

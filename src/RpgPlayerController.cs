@@ -461,9 +461,9 @@ public class RpgPlayerController : MonoBehaviour
         }
         LastTarget = _nearest;
         PetAttack(_nearest);
-        // Random.Range on ints returns 0..99, so the chance is critPercents + 1 in 100; even 0
-        // percent still crits once in 100 hits.
-        bool crit = Random.Range(0, 100) <= GetCurrentCrit();
+        // Random.Range on ints returns 0..99, so the chance is critPercents in 100; 0 percent
+        // never crits.
+        bool crit = Random.Range(0, 100) < GetCurrentCrit();
         int damage = (int) (GetCurrentAttack() * times);
         if (crit)
             damage += (int)((float)damage * 0.25f);

@@ -97,9 +97,9 @@ public class RpgSystem : MonoBehaviour {
         if (CurrentXp <= MaxXp)
             return;
 
-        if (isLevelsEndless)
+        if (!isLevelsEndless)
         {
-            // With isLevelsEndless set, levelling stops at xpPerLevel.Length and experience is
+            // With isLevelsEndless cleared, levelling stops at xpPerLevel.Length and experience is
             // held at the threshold from then on.
             if (CurrentLevel < MaxLevel)
                 increaseLevel();

@@ -8,7 +8,8 @@ public class SetObjectOnTheGround : MonoBehaviour {
     {
         var pos = this.transform.position;
         // Needs an active terrain; only the height changes, so x and z keep their placed values.
-        pos.y = Terrain.activeTerrain.SampleHeight(pos);
+        // SampleHeight is relative to the terrain, so the terrain's own height is added.
+        pos.y = Terrain.activeTerrain.SampleHeight(pos) + Terrain.activeTerrain.transform.position.y;
         this.transform.position = pos;
 	}
 }

@@ -19,8 +19,8 @@ public class TakeToWinterTrigger : MonoBehaviour
     {
         if (RpgUtils.IsPlayer(other.gameObject))
         {
-            // Both enter and exit test the level, so a level-up while inside leaves the notice
-            // shown after exit.
+            // Only entry tests the level; exit always hides the notice, also after a level-up
+            // inside.
             if (RpgPlayerController.Instance.RPGSYS.CurrentLevel < _neededLevel)
             {
                 CanvasController.Instance.SetTakeToLevelRequired(true);
@@ -37,10 +37,7 @@ public class TakeToWinterTrigger : MonoBehaviour
     {
         if (RpgUtils.IsPlayer(other.gameObject))
         {
-            if (RpgPlayerController.Instance.RPGSYS.CurrentLevel < _neededLevel)
-            {
-                CanvasController.Instance.SetTakeToLevelRequired(false);
-            }
+            CanvasController.Instance.SetTakeToLevelRequired(false);
         }
     }
 }

@@ -115,8 +115,8 @@ public class WaveSpawner : MonoBehaviour {
 
         RaycastHit hit;
         if (Physics.Raycast(start, -Vector3.up, out hit, Mathf.Infinity, mask)) {
-            // If the ray misses or hits something not tagged Terrain, the count has still dropped,
-            // so that mob is never placed.
+            // If the ray misses or hits something not tagged Terrain, the slot is given back and
+            // the mob is tried again at another random point after spawnDelay.
             if (hit.collider.gameObject.CompareTag("Terrain"))
             {
                 var pos = hit.point;
@@ -130,8 +130,11 @@ public class WaveSpawner : MonoBehaviour {
 
                     Debug.Log("Enemy name: " + go.name);
                 }
+                return;
             }
         }
+        _currentMobCount++;
+        StartCoroutine(SpawnAfter(spawnDelay));
     }
 
 	private void CheckDeath()

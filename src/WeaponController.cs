@@ -31,9 +31,11 @@ public class WeaponController : MonoBehaviour
 
 	public void SetCurrentWeapon(Weapon w)
 	{
-		// A null weapon clears CurrentWeapon while leaving the previous weapon's views on.
+		// A null weapon turns the previous weapon's views off and clears CurrentWeapon.
 		if (w == null)
 		{
+			if (CurrentWeapon != null)
+				CurrentWeapon.DisableWeapon();
 			CurrentWeapon = null;
 			return;
 		}

@@ -159,7 +159,7 @@ public class HudTests
 			"mouse 100 100\nmouse down\nmouse 100 148\nmouse up\nshow dragCam\nshow windmill\nshow cloud\nwait 5\nshow leaf\n" +
 			"goto zone\nshow actionBtn\npress actionBtn\ngoto meadow\nshow actionBtn", Desert);
 		Assert.Matches(@"rot \(0\.0, 5\d\.\d, 0\.0\)", g.Shows("doorRight")[0]);
-		Assert.Matches(@"rot \(0\.0, 30\d\.\d, 0\.0\)", g.Shows("doorLeft")[0]);
+		Assert.Equal(g.Shows("doorRight")[0], g.Shows("doorLeft")[0]); // a positive left angle swings like the right door
 		var turned = g.Shows("preview");
 		Assert.Equal(turned[0], turned[1]);
 		Assert.Contains("rot (0.0, 91.8, 0.0)", turned[0]);

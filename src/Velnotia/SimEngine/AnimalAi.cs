@@ -192,9 +192,10 @@ public class AnimalAi : MonoBehaviour
             {
                 _aiState = AiState.STATE_RUNNUNG_AWAY;
                 _timeLeft = runAwayTime;
-                // The animal copies the player's facing, so it runs the way the player looks, not
-                // straight away from the player's position.
-                transform.forward = PlayerControllerTest.playerObject.transform.forward;
+                // The animal faces away from the player's position, so it runs straight away from it.
+                var away = transform.position - PlayerControllerTest.playerObject.transform.position;
+                away.y = 0;
+                transform.forward = away;
             }
             else
             {
