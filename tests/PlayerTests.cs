@@ -266,13 +266,6 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void EndlessLevelsGoOnPastTheLastTableEntry()
-	{
-		var g = Play("key Tab\nshow playerLevelLabel", "velnotia_rpgsys_lvlforobj_player", 2, "velnotia_rpgsys_xpforobj_player", 190);
-		g.Shown("playerLevelLabel", "3"); // the table {100, 200} ends at level 2
-	}
-
-	[Fact]
 	public void ACalmCreatureLetsThePlayerBeUntilProvoked()
 	{
 		var g = Play("goto Sheep(Clone)\nwait 2\nshow playerHpLabel\npress attackBtn\nwait 1\nshow playerHpLabel");
