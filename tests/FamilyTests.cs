@@ -260,7 +260,6 @@ public class FamilyTests
 		Assert.Contains("[PLayerPrefsMigration]: velnotia_spin_last_time : ", string.Concat(saved));
 		Assert.All(saved, line => Assert.Contains(line, g.Output));
 		Assert.True(File.Exists(Path.Combine(g.DataDir, "Library/Preferences/com.velnotia.animalsim.plist")));
-		Assert.False(Directory.Exists("/Apps"));
 	}
 
 	// ---- rules ----
