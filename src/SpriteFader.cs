@@ -40,8 +40,7 @@ public class SpriteFader : MonoBehaviour
 
         // One full ramp takes duration seconds; with maxAlpha 1 and duration 2 the alpha changes
         // by 0.5 per second.
-        var d = _sign * (Time.deltaTime * maxAlpha/duration);
-        _currentColor.a += d;
+        _currentColor.a += _sign * (Time.deltaTime * maxAlpha/duration);
         _img.color = _currentColor;
     }
 }

@@ -95,8 +95,7 @@ public class StoreController : MonoBehaviour {
     }
 
     public void UpdateCoins() {
-        int coins = RpgData.CoinsAmount;
-        coinsAmount.text = coins.ToString();
+        coinsAmount.text = RpgData.CoinsAmount.ToString();
     }
 
     public void SetCurrentItem(StoreItem item) {

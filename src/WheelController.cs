@@ -151,8 +151,7 @@ public class WheelController : MonoBehaviour
         long spinTime = SpinStreakTimeMilis;
         long spanMiliss = curTime - spinTime;
         // With 2 minutes and 45 s elapsed, this gives 120 - 45 = 75 s left.
-        int spanSeconds = minutesBetweenStreaks * 60 - GetSecondsFromMilis(spanMiliss);
-        return spanSeconds;
+        return minutesBetweenStreaks * 60 - GetSecondsFromMilis(spanMiliss);
     }
 
     private void SetTimer()
@@ -317,8 +316,7 @@ public class WheelController : MonoBehaviour
         if (milis == 0)
             return 0;
         // Integer division truncates, so 1999 ms gives 1 s.
-        long ret = milis / 1000;
-        return (int) ret;
+        return (int) (milis / 1000);
     }
 
     private void IncreaseSpinStreak()
@@ -342,8 +340,7 @@ public class WheelController : MonoBehaviour
     {
         if (milis == 0)
             return 0;
-        long ret = milis / 60000;
-        return (int) ret;
+        return (int) (milis / 60000);
     }
 
     IEnumerator ShowFreeSpinTimeWindow()

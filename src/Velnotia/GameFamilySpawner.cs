@@ -128,7 +128,7 @@ namespace Velnotia
                 // Each cub is offset by i + 0.5 on x and z, so for pos (0,0,0) the third cub lands
                 // at (2.5,0,2.5).
                 Vector3 position = new Vector3 (pos.x + i + 0.5f, pos.y, pos.z + i + 0.5f);
-                GameObject cub = (GameObject)Instantiate (CubPrefab, position, Quaternion.Euler (Vector3.zero));
+                GameObject cub = Instantiate (CubPrefab, position, Quaternion.Euler (Vector3.zero));
                 var cubData = CubDatabase.cubData [CubDatabase.cubIds [i]];
 
                 var id = cub.GetComponent<CubIdHolder> ();
@@ -167,7 +167,7 @@ namespace Velnotia
         {
             if (SpawnMateFoundPoint != null)
             {
-                mate = (GameObject)Instantiate (MatePrefab, pos, Quaternion.Euler (Vector3.zero));
+                mate = Instantiate (MatePrefab, pos, Quaternion.Euler (Vector3.zero));
                 _createdObjects.Add (mate);
 
                 if(OnMateCreated != null)

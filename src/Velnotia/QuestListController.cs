@@ -112,7 +112,7 @@ namespace Velnotia
 
 		void AddQuestToList(SimpleQuestSystem.SimpleQuest q, int id)
 		{
-			GameObject questView = (GameObject)Instantiate(questViewPrefab);
+			GameObject questView = Instantiate(questViewPrefab);
 			SimleQuestView view = questView.GetComponent<SimleQuestView>();
 
 			RectTransform rt = questView.GetComponent<RectTransform>();

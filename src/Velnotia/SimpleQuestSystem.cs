@@ -254,7 +254,7 @@ namespace Velnotia
             // item.
             if (itemCount >= q.killCount)
             {
-                int newItemsCount = ChangeItemCount(q.itemNAme.name, -q.killCount);
+                ChangeItemCount(q.itemNAme.name, -q.killCount);
                 RewardUser(q);
                 RemoveId(id);
                 // Runs last, after the id is removed. It may start the lock.
