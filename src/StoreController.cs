@@ -120,9 +120,9 @@ public class StoreController : MonoBehaviour {
             if(_currentItem.type == Collectible.CollectibleType.COINS) {
                 val = "$ ";
                 // Price is stored in cents, e.g. 199 shows as "$ 1.99" and 500 as "$ 5.00".
-                int price = _currentItem.price / 100;
+                int dollars = _currentItem.price / 100;
                 int cents = _currentItem.price % 100;
-                val += price + "." + cents.ToString("00");
+                val += dollars + "." + cents.ToString("00");
             }
         } else {
             // Every other tab shows the plain coin price.

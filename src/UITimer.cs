@@ -16,10 +16,10 @@ public class UITimer : MonoBehaviour
 		_text = GetComponent<UnityEngine.UI.Text>();
 	}
 
-	public void SetData(CubData dt, TimerType t)
+	public void SetData(CubData cubData, TimerType type)
 	{
-		data = dt;
-		timerType = t;
+		data = cubData;
+		timerType = type;
 	}
 
 	void Update ()

@@ -45,7 +45,7 @@ public class WheelController : MonoBehaviour
     /// <summary>
     /// Free-spin refill interval: eight hours, which is 28,800,000 ms.
     /// </summary>
-    private long DayTimeSpan = (long) new TimeSpan(8, 0, 0).TotalMilliseconds;
+    private long FreeSpinRefillSpan = (long) new TimeSpan(8, 0, 0).TotalMilliseconds;
 
     private bool _freeSpinsEnded;
 
@@ -76,7 +76,7 @@ public class WheelController : MonoBehaviour
         // the time is stored so the first refill comes 8 h later.
         if (!PlayerPrefs.HasKey(LastFreeSpinTime))
             LastSpinTimeMilis = CurrentTimeMilis();
-        if (CurrentTimeMilis() - LastSpinTimeMilis > DayTimeSpan)
+        if (CurrentTimeMilis() - LastSpinTimeMilis > FreeSpinRefillSpan)
         {
             LastSpinTimeMilis = CurrentTimeMilis();
             FreeSpinCount += FreeSpinReward;

@@ -131,8 +131,8 @@ namespace Velnotia
                 GameObject cub = Instantiate (CubPrefab, position, Quaternion.Euler (Vector3.zero));
                 var cubData = CubDatabase.cubData [CubDatabase.cubIds [i]];
 
-                var id = cub.GetComponent<CubIdHolder> ();
-                id.Id = CubDatabase.cubIds [i].ToString ();
+                var idHolder = cub.GetComponent<CubIdHolder> ();
+                idHolder.Id = CubDatabase.cubIds [i].ToString ();
 
                 // Cub size follows the progress saved for that cub.
                 float cubScale = CubUtils.GetCubScaleByProgress (cubData.progress);

@@ -110,10 +110,10 @@ namespace Velnotia
                 {
                     // Time to fall to zero: |0.6 - 0| / 0.0005 = 1200 ms; a zero statSpeedPerSec
                     // makes this divide by zero.
-                    float val = Abs(lastVal - newVal);
-                    long deltaVar = (long)(val / speed);
-                    timeline.AddSector(lastTime, lastTime + deltaVar, middleVal);
-                    timeline.AddSector(lastTime + deltaVar, currentTime, 0);
+                    float valueDrop = Abs(lastVal - newVal);
+                    long timeToZero = (long)(valueDrop / speed);
+                    timeline.AddSector(lastTime, lastTime + timeToZero, middleVal);
+                    timeline.AddSector(lastTime + timeToZero, currentTime, 0);
                 }
             }
             else
@@ -127,10 +127,10 @@ namespace Velnotia
                 }
                 else
                 {
-                    float val = Abs(lastVal - newVal);
-                    long deltaVar = (long)(val / speed);
-                    timeline.AddSector(statTime, statTime + deltaVar, middleVal);
-                    timeline.AddSector(statTime + deltaVar, currentTime, 0);
+                    float valueDrop = Abs(lastVal - newVal);
+                    long timeToZero = (long)(valueDrop / speed);
+                    timeline.AddSector(statTime, statTime + timeToZero, middleVal);
+                    timeline.AddSector(statTime + timeToZero, currentTime, 0);
                 }
             }
 
@@ -166,10 +166,10 @@ namespace Velnotia
                     break;
                 }
 
-                float _speed;
+                float stretchSpeed;
                 // The sector ending soonest bounds the next stretch; the others are advanced to
                 // its end.
-                KeyValuePair<TimerType, Timeline> nearest = GetNearest(dic, out _speed);
+                KeyValuePair<TimerType, Timeline> nearest = GetNearest(dic, out stretchSpeed);
 
                 foreach (KeyValuePair<TimerType, Timeline> pair in dic)
                 {
@@ -179,8 +179,8 @@ namespace Velnotia
                     }
                 }
 
-                long _time = nearest.Value.First.EndTime - nearest.Value.First.StartTime;
-                progressChange += generalProgressSpeedMilis * _time * _speed;
+                long stretchTime = nearest.Value.First.EndTime - nearest.Value.First.StartTime;
+                progressChange += generalProgressSpeedMilis * stretchTime * stretchSpeed;
                 // If a timeline empties while the others still hold several sectors, First throws
                 // on the next pass.
                 nearest.Value.Line.RemoveAt(0);
@@ -192,20 +192,20 @@ namespace Velnotia
         static KeyValuePair<TimerType, Timeline> GetNearest(Dictionary<TimerType, Timeline> dic, out float speed)
         {
             KeyValuePair<TimerType, Timeline> hungerPair = new KeyValuePair<TimerType, Timeline>(TimerType.TIMER_HUNGER, dic[TimerType.TIMER_HUNGER]);
-            long h = hungerPair.Value.First.EndTime;
+            long hungerEnd = hungerPair.Value.First.EndTime;
 
             KeyValuePair<TimerType, Timeline> joyPair = new KeyValuePair<TimerType, Timeline>(TimerType.TIMER_JOY, dic[TimerType.TIMER_JOY]);
-            long j = joyPair.Value.First.EndTime;
+            long joyEnd = joyPair.Value.First.EndTime;
 
             KeyValuePair<TimerType, Timeline> healthPair = new KeyValuePair<TimerType, Timeline>(TimerType.TIMER_HEALTH, dic[TimerType.TIMER_HEALTH]);
-            long hlt = healthPair.Value.First.EndTime;
+            long healthEnd = healthPair.Value.First.EndTime;
 
             // Weights 0.3, 0.25 and 0.45 sum to 1, so equal speeds pass through unchanged.
             speed = GeneralProgressSpeed(hungerPair.Value.First.Speed, joyPair.Value.First.Speed, healthPair.Value.First.Speed);
 
             // Ties go to hunger, then joy.
-            if (h <= j && h <= hlt) return hungerPair;
-            if (j <= h && j <= hlt) return joyPair;
+            if (hungerEnd <= joyEnd && hungerEnd <= healthEnd) return hungerPair;
+            if (joyEnd <= hungerEnd && joyEnd <= healthEnd) return joyPair;
             return healthPair;
         }
 
