@@ -76,7 +76,7 @@ public class AnimalSpawner : MonoBehaviour
 
             // clone the prefab and set it active in the scene
             GameObject clone;
-            clone = (GameObject)Instantiate(animalPrefab);
+            clone = Instantiate(animalPrefab);
 
             // set the clone position
             clone.transform.position = spawnpoint;

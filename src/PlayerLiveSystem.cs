@@ -17,7 +17,6 @@ public class PlayerLiveSystem : LiveSystem
 		if (_rpgSys == null) {
 			_rpgSys = GetComponent<RpgSystem> ();
 		}
-		var health = base.GetMaxHealth () + _rpgSys.HealthPts * healthPerPoint;
-		return health;
+		return base.GetMaxHealth () + _rpgSys.HealthPts * healthPerPoint;
 	}
 }
