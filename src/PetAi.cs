@@ -427,11 +427,11 @@ public class PetAi : MonoBehaviour
     private void RunToPlayerForward()
     {
         float dist = Vector3.Distance(transform.position, FamilyPointPos());
-        bool _inBigRadius = dist < RpgPlayerController.Instance.FamilyPoint.BigRadius;
-        bool _inSmallRadius = dist < RpgPlayerController.Instance.FamilyPoint.SmallRadius;
+        bool inBigRadius = dist < RpgPlayerController.Instance.FamilyPoint.BigRadius;
+        bool inSmallRadius = dist < RpgPlayerController.Instance.FamilyPoint.SmallRadius;
 
         if(_reachedInner){
-            if(!_inBigRadius){
+            if(!inBigRadius){
                 _reachedInner = false;
             }
 
@@ -443,7 +443,7 @@ public class PetAi : MonoBehaviour
             return;
 		}
 
-        else if(_inSmallRadius){
+        else if(inSmallRadius){
             _reachedInner = true;
         }
         else{
