@@ -16,9 +16,8 @@ public class PerkController : MonoBehaviour {
     /// </summary>
     private long LastCheckedTime {
         get {
-            var t = PlayerPrefs.GetString("perk_last_time_" + Id, "0");
-            var result = System.Convert.ToInt64(t);
-            return result;
+            var saved = PlayerPrefs.GetString("perk_last_time_" + Id, "0");
+            return System.Convert.ToInt64(saved);
         }
         set {
             var val = value.ToString("G");
@@ -54,8 +53,7 @@ public class PerkController : MonoBehaviour {
         var current = TimelineUtils.CurrentTimeMilis ();
         if (current > LastCheckedTime)
         {
-            var diff = (current - LastCheckedTime )/ 1000f;
-            float seconds = (float)diff;
+            var seconds = (current - LastCheckedTime )/ 1000f;
             // Counts whole perks only; SecondsPerPerk must be positive. For example, 250 s elapsed
             // with SecondsPerPerk 60 gives 4.
             int numberOfPerkds = (int)seconds / SecondsPerPerk;

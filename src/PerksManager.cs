@@ -8,7 +8,7 @@ public class PerksManager : MonoBehaviour {
 
     public static PerksManager Instance;
     float _timePassed;
-    List<PerkController> _perksController = new List<PerkController> ();
+    List<PerkController> _perkControllers = new List<PerkController> ();
     float _timerUpdateRateSecs = 10.0f;
 
     void Awake()
@@ -33,7 +33,7 @@ public class PerksManager : MonoBehaviour {
     {
         if (perkController != null)
         {
-            _perksController.Add (perkController);
+            _perkControllers.Add (perkController);
             if (perkController.Type == PerkController.PerkType.COINS) {
                 perkController.OnPerkAdded += CanvasController.Instance.HiglightCoinsIcon;
             }
@@ -45,7 +45,7 @@ public class PerksManager : MonoBehaviour {
 
     void UpdatePerksTimers()
     {
-        foreach (var item in _perksController) {
+        foreach (var item in _perkControllers) {
             item.UpdateTimers ();
         }
     }

@@ -212,9 +212,7 @@ public class PhotoBoothController : MonoBehaviour
 		RaycastHit hit;
 		if (Physics.Raycast(ray, out hit))
 		{
-			var target = hit.transform;
-			var tc = target.GetComponent<TripodController>();
-			return tc;
+			return hit.transform.GetComponent<TripodController>();
 		}
 
 		return null;

@@ -89,8 +89,7 @@ public class PlayerPrefsMigration : MonoBehaviour
         }
 
         // Other platforms return an empty array, so Awake logs nothing past its opening line.
-        String[] empty = { };
-        return empty;
+        return new String[] { };
     }
 
     /// <summary>

@@ -212,10 +212,8 @@ public class QuestController : MonoBehaviour {
 
 			var currentQuest = CurrentQuest;
 
-			var nums = currentQuest.items;
-				
-			foreach (var i in nums) {
-				if (i.itemName.name == itemName.name) {
+			foreach (var item in currentQuest.items) {
+				if (item.itemName.name == itemName.name) {
 					IncObjectCount (currentQuest.questId, itemName.name);
 					// Only the first matching entry is counted, so one pickup adds one even if the
 					// item is listed twice.
