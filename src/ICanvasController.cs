@@ -441,10 +441,10 @@ public class ICanvasController
 	}
 
 	/// <summary>
-	/// Shows both skin-shop notifiers for f seconds and then hides them; each one is null-checked
+	/// Shows both skin-shop notifiers for the given time and then hides them; each one is null-checked
 	/// because a canvas may have only one of the two.
 	/// </summary>
-	public IEnumerator showNotEnoughMoney (float f)
+	public IEnumerator showNotEnoughMoney (float time)
 	{
 		if (_linkSaver.SkinMoneyNotificator != null) {
 			_linkSaver.SkinMoneyNotificator.SetActive(true);
@@ -454,7 +454,7 @@ public class ICanvasController
             _linkSaver.CubSkinMoneyNotificator.SetActive(true);
         }	
 		
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(time);
 		
         if (_linkSaver.SkinMoneyNotificator != null)
         {

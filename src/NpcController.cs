@@ -155,7 +155,7 @@ public class NpcController : MonoBehaviour
 
         // The direction opposite to the NPC's facing is passed to the camera for every dialog
         // shown below.
-        Vector3 neg = -transform.forward;
+        Vector3 backward = -transform.forward;
         
         RpgPlayerController.Instance.transform.LookAt(transform);
         
@@ -167,14 +167,14 @@ public class NpcController : MonoBehaviour
             {
                 _isTalking = true;
                 _dc.ShowDialog(quest.startDialog.name, BasicDialogView.Instance);
-                RpgCameraController.Instance.LookAtVec(neg);
+                RpgCameraController.Instance.LookAtVec(backward);
                 return;
             }
             if (_qc.GetCurrentQuestState() == QuestController.QuestState.QUEST_COMPLETED && quest.npcName.name == npcName.name)
             {
                 _isTalking = true;
                 _dc.ShowDialog(quest.endDialog.name, BasicDialogView.Instance);
-                RpgCameraController.Instance.LookAtVec(neg);
+                RpgCameraController.Instance.LookAtVec(backward);
                 return;
             }
             
@@ -182,7 +182,7 @@ public class NpcController : MonoBehaviour
             {
                 _isTalking = true;
                 _dc.ShowDialog(quest.talkDialog.name, BasicDialogView.Instance);
-                RpgCameraController.Instance.LookAtVec(neg);
+                RpgCameraController.Instance.LookAtVec(backward);
                 return;
             }
         }
@@ -192,7 +192,7 @@ public class NpcController : MonoBehaviour
         if (idleDialogs.Count > 0)
         {
             _dc.ShowDialog(idleDialogs[Random.Range(0,idleDialogs.Count)].name, BasicDialogView.Instance);
-            RpgCameraController.Instance.LookAtVec(neg);
+            RpgCameraController.Instance.LookAtVec(backward);
         }
     }
 

@@ -4,7 +4,7 @@ public class QualityController : MonoBehaviour
 {
 
     const int highDistance = 150;
-    const int midistance = 100;
+    const int midDistance = 100;
     const int lowDistance = 50;
 
     void Awake()

@@ -5,12 +5,12 @@ using UnityEngine.UI;
 
 public class ScrollInitPostion : MonoBehaviour {
 
-    private Scrollbar _scrollbarbar;
+    private Scrollbar _scrollbar;
 
 	// Use this for initialization
 	void Start ()
     {
-        _scrollbarbar = GetComponent<Scrollbar>();
+        _scrollbar = GetComponent<Scrollbar>();
 	}
     
 
@@ -27,6 +27,6 @@ public class ScrollInitPostion : MonoBehaviour {
     IEnumerator setUpInitPossition()
     {
         yield return null;
-        _scrollbarbar.value = 1;
+        _scrollbar.value = 1;
     }
 }

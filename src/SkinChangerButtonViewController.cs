@@ -27,8 +27,8 @@ public class SkinChangerButtonViewController : MonoBehaviour
 	public void SetCurrentSelectedSkin()
 	{
 		// The returned value is used directly as the button index.
-		int id = SkinManager.Instance.GetCurrentSkinData ();
-		SetPressed (id);
+		int index = SkinManager.Instance.GetCurrentSkinData ();
+		SetPressed (index);
 		CanvasController.Instance.SetStateSkinPrice (false);
 	}
 }

@@ -104,11 +104,11 @@ public class SkinManager : MonoBehaviour
     {
         get
         {
-            bool cub = cubSkinWindow != null && cubSkinWindow.activeInHierarchy;
+            bool cubWindowOpen = cubSkinWindow != null && cubSkinWindow.activeInHierarchy;
             string cubId = CubSystem.CurrentCubId.ToString();
             foreach (var changer in FindObjectsOfType<AbstractSkinChanger>())
             {
-                if (cub ? changer is CubSkinChanger && changer.GetComponent<CubIdHolder>().Id == cubId : changer is PlayerSkinChanger)
+                if (cubWindowOpen ? changer is CubSkinChanger && changer.GetComponent<CubIdHolder>().Id == cubId : changer is PlayerSkinChanger)
                     return changer;
             }
             return null;
