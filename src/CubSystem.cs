@@ -217,8 +217,8 @@ public class CubSystem
             {
                 // Example: 60 s elapsed × 1/480 per second raises hunger by 0.125.
                 float deltaHungerTimeSec = (currentTime - data.hungerTime) / 1000.0f;
-                float newLevel = deltaHungerTimeSec * CubConfig.HungerSpeedPerSecond;
-                data.hungerLevel = Mathf.Clamp01(data.hungerLevel + newLevel);
+                float levelChange = deltaHungerTimeSec * CubConfig.HungerSpeedPerSecond;
+                data.hungerLevel = Mathf.Clamp01(data.hungerLevel + levelChange);
                 data.hungerTime = currentTime;
 
                 CubStatsUpdateCallback(data, TimerType.TIMER_HUNGER);
@@ -230,10 +230,10 @@ public class CubSystem
 
             if (currentTime > data.joyTime)
             {
-                float deltaHungerTimeSec = (currentTime - data.joyTime) / 1000.0f;
-                float newLevel = deltaHungerTimeSec * CubConfig.JoySpeedPerSecond;
+                float deltaJoyTimeSec = (currentTime - data.joyTime) / 1000.0f;
+                float levelChange = deltaJoyTimeSec * CubConfig.JoySpeedPerSecond;
                 // Joy and health fall over time, while hunger rises.
-                data.joyLevel = Mathf.Clamp01(data.joyLevel - newLevel);
+                data.joyLevel = Mathf.Clamp01(data.joyLevel - levelChange);
                 data.joyTime = currentTime;
 
                 CubStatsUpdateCallback(data, TimerType.TIMER_JOY);
@@ -246,8 +246,8 @@ public class CubSystem
             if (currentTime > data.healTime)
             {
                 float deltaHealTimeSec = (currentTime - data.healTime) / 1000.0f;
-                float newLevel = deltaHealTimeSec * CubConfig.HealthSpeedPerSecond;
-                data.health = Mathf.Clamp01(data.health - newLevel);
+                float levelChange = deltaHealTimeSec * CubConfig.HealthSpeedPerSecond;
+                data.health = Mathf.Clamp01(data.health - levelChange);
                 data.healTime = currentTime;
 
                 CubStatsUpdateCallback(data, TimerType.TIMER_HEALTH);
