@@ -18,13 +18,10 @@ public class DailyRewardManager : MonoBehaviour {
 
 	private long LastCheckedTime {
 		get {
-			string val = PlayerPrefs.GetString("reward_lst_time_checked", "0");
-			long r = System.Convert.ToInt64(val);
-			return r;
+			return System.Convert.ToInt64(PlayerPrefs.GetString("reward_lst_time_checked", "0"));
 		}
 		set {
-			string v = value.ToString("G");
-			PlayerPrefs.SetString("reward_lst_time_checked", v);
+			PlayerPrefs.SetString("reward_lst_time_checked", value.ToString("G"));
 		}
 	}
 
@@ -40,16 +37,16 @@ public class DailyRewardManager : MonoBehaviour {
 		long dif = currentTime - LastCheckedTime;
 
 		// 86400000 ms is one day, so this is 172800000.
-		const int day2 = 86400000 * 2;
+		const int twoDays = 86400000 * 2;
 
 		// Within a day of the last claim nothing is shown.
 		if (dif < 86400000) {
 			return;
 		}
-		else if (dif >= 86400000 && dif < day2) {
+		else if (dif >= 86400000 && dif < twoDays) {
 			RewardUser();
 		}
-		else if (dif > day2) {
+		else if (dif > twoDays) {
 			// After more than two days the streak restarts from the first day.
 			OpenedDay = 0;
 			RewardUser();
