@@ -27,15 +27,15 @@ public class CutSceneController : MonoBehaviour
         I = this;
     }
 
-    public void ShowDialog(CutSceneDialog d)
+    public void ShowDialog(CutSceneDialog dialog)
     {
-        if (d == null)
+        if (dialog == null)
         {
             Debug.LogWarning("Cut scene dialog not found");
             return;
         }
 
-        _queue.Enqueue(d);
+        _queue.Enqueue(dialog);
         if (!_showing)
         {
             StartCoroutine(ShowQueued());
@@ -47,9 +47,9 @@ public class CutSceneController : MonoBehaviour
         _showing = true;
         while (_queue.Count > 0)
         {
-            var d = _queue.Dequeue();
+            var dialog = _queue.Dequeue();
             panel.SetActive(true);
-            foreach (var key in d.phraseKeys)
+            foreach (var key in dialog.phraseKeys)
             {
                 phraseText.SetTerm(key);
                 float length = 1f;

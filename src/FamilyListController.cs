@@ -37,10 +37,10 @@ public class FamilyListController : MonoBehaviour
     private void FillList()
     {
         ClearList();
-        int[] ii = CubSystem.GetCubIds();
-        foreach (var i in ii)
+        int[] cubIds = CubSystem.GetCubIds();
+        foreach (var cubId in cubIds)
         {
-            var cubData = CubSystem.GetCubeById(i);
+            var cubData = CubSystem.GetCubeById(cubId);
             AddCubToList(cubData);
         }
     }

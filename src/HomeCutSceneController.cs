@@ -155,7 +155,7 @@ public class HomeCutSceneController : MonoBehaviour
 	private void ShowDialog(string key)
 	{
 		// An unknown key yields null, which is still passed to the cut scene controller.
-		var d = dialogs.FirstOrDefault(t => (t.dialogName == key));
-		CutSceneController.I.ShowDialog(d);
+		var dialog = dialogs.FirstOrDefault(t => (t.dialogName == key));
+		CutSceneController.I.ShowDialog(dialog);
 	}
 }
