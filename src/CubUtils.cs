@@ -6,7 +6,6 @@ public class CubUtils
     public static float GetCubScaleByProgress(float progress)
     {
         // Linear: progress 0 gives scale 0.3387, progress 1 about 0.5771.
-        float ret = 0.3387014f + 0.23844501f * progress;
-        return ret;
+        return 0.3387014f + 0.23844501f * progress;
     }
 }
