@@ -180,9 +180,9 @@ public class RpgPlayerController : MonoBehaviour
 
         // Energy is clamped to MaxMana and ignored once dead. ReduceMana below clamps at 0.
         _mana += amount;
-        int mm = MaxMana();
-        if (_mana > mm)
-            _mana = mm;
+        int maxMana = MaxMana();
+        if (_mana > maxMana)
+            _mana = maxMana;
         ManaLevelChanged();
     }
 
@@ -224,9 +224,9 @@ public class RpgPlayerController : MonoBehaviour
 
     public void SpawnIncAttackParticle()
     {
-        GameObject incAttackPrefab = Instantiate(incAttackFxPrefab);
-        incAttackPrefab.transform.SetParent(transform);
-        incAttackPrefab.transform.localPosition = new Vector3(0, 3.45f, 0);
+        GameObject incAttackFx = Instantiate(incAttackFxPrefab);
+        incAttackFx.transform.SetParent(transform);
+        incAttackFx.transform.localPosition = new Vector3(0, 3.45f, 0);
         AudioManager.GetInstance().playSoundByKey("castSkill");
     }
 
@@ -237,13 +237,13 @@ public class RpgPlayerController : MonoBehaviour
 
     public int GetCurrentAttack()
     {
-        int nameBuff = 0;
+        int statueBuff = 0;
         // A flat +5 attack bonus is applied while this RpgData flag is set.
         if (RpgData.StatueOfMasterChee)
         {
-            nameBuff = 5;
+            statueBuff = 5;
         }
-        return STATS.attack + nameBuff + RPGSYS.AttackPts * PlayerConfig.AttackPerPoint;
+        return STATS.attack + statueBuff + RPGSYS.AttackPts * PlayerConfig.AttackPerPoint;
     }
 
     public int GetCurrentCrit()
@@ -466,20 +466,16 @@ public class RpgPlayerController : MonoBehaviour
         bool crit = Random.Range(0, 100) < GetCurrentCrit();
         int damage = (int) (GetCurrentAttack() * times);
         if (crit)
-            damage += (int)((float)damage * 0.25f);
-        float dist;
-        bool inView = false;
+            damage += (int)(damage * 0.25f);
         CombatData data = RpgUtils.GetCombatData(gameObject, _nearest.gameObject, STATS.hitDistance, STATS.hitAngle);
         if (data.CanAttack)
         {
             bool stealth = false;
             if (_nearest.IsWandering())
             {
-                bool isPlayerBehind = IsPlayerBehind(_nearest.transform);
-                if (isPlayerBehind)
+                if (IsPlayerBehind(_nearest.transform))
                 {
-                    bool isAngle = GetAngleBehind(_nearest.transform) <= PlayerConfig.StealthAttackAngle;
-                    if (isAngle)
+                    if (GetAngleBehind(_nearest.transform) <= PlayerConfig.StealthAttackAngle)
                     {
                         // The doubling applies after the crit bonus, so 37 becomes 74. It needs
                         // all three checks: the target is wandering, the player is behind it, and
@@ -729,17 +725,17 @@ public class RpgPlayerController : MonoBehaviour
         float vert = GetVerticalAxis();
 
         // Stick input is zeroed during attack animations, so the animal cannot move mid-attack.
-        float att = (BEHAVIOR.IsAttackAnimation ? 0 : 1);
+        float moveScale = (BEHAVIOR.IsAttackAnimation ? 0 : 1);
         
         PlayerInputController.Instance.Current = new PlayerInput
         {
-            MoveInput = new Vector3(horiz * att, 0, vert * att),
+            MoveInput = new Vector3(horiz * moveScale, 0, vert * moveScale),
             MouseInput = Vector3.zero,
             JumpInput = false
         };
         
-        bool Using = Mathf.Abs(horiz) > 0.1f || Mathf.Abs(vert) > 0.1f;
-        if (RPGSYS.IsRunning && Using)
+        bool hasMoveInput = Mathf.Abs(horiz) > 0.1f || Mathf.Abs(vert) > 0.1f;
+        if (RPGSYS.IsRunning && hasMoveInput)
             ResetRestoreTimer();
 
         bool hit = hitBtn();
@@ -796,7 +792,7 @@ public class RpgPlayerController : MonoBehaviour
 
         if (!BEHAVIOR.IsAttackAnimation)
         {
-            if (Using)
+            if (hasMoveInput)
             {
                 BEHAVIOR.TurnAllStatesOff();
                 if (RPGSYS.IsRunning && vert > 0.1f)
@@ -859,20 +855,20 @@ public class RpgPlayerController : MonoBehaviour
     {
         // The on-screen stick takes priority whenever it reports a nonzero value. Otherwise
         // keyboard or gamepad input is used.
-        float a = CnInputManager.GetAxis("Vertical");
-        float b = Input.GetAxis("Vertical");
-        if (a != 0)
-            return a;
-        return b;
+        float stickAxis = CnInputManager.GetAxis("Vertical");
+        float inputAxis = Input.GetAxis("Vertical");
+        if (stickAxis != 0)
+            return stickAxis;
+        return inputAxis;
     }
 
     float GetHorizontalAxis()
     {
-        float a = CnInputManager.GetAxis("Horizontal");
-        float b = Input.GetAxis("Horizontal");
-        if ( a != 0)
-            return a;
-        return b;
+        float stickAxis = CnInputManager.GetAxis("Horizontal");
+        float inputAxis = Input.GetAxis("Horizontal");
+        if ( stickAxis != 0)
+            return stickAxis;
+        return inputAxis;
     }
 
     bool hitBtn()
@@ -906,8 +902,8 @@ public class RpgPlayerController : MonoBehaviour
     /// </summary>
     float GetAngleBehind(Transform other)
     {
-        Vector3 otherToMe = -other.forward;
-        Vector3 v3 = transform.position - other.position;
-        return Mathf.Abs(Vector3.Angle(otherToMe, v3));
+        Vector3 otherBack = -other.forward;
+        Vector3 otherToMe = transform.position - other.position;
+        return Mathf.Abs(Vector3.Angle(otherBack, otherToMe));
     }
 }
