@@ -104,8 +104,8 @@ public class SnowmanBossController : MonoBehaviour {
 
         // Remaining wait. If completed at 10:00 and it is now 16:30, 17h 30m are left. Only the
         // hours and minutes parts are shown.
-        var timePassed = ONE_DAY_MILIS - timePassedSinceComplete;
-        var ts = System.TimeSpan.FromMilliseconds(timePassed);
+        var timeLeft = ONE_DAY_MILIS - timePassedSinceComplete;
+        var ts = System.TimeSpan.FromMilliseconds(timeLeft);
 
         timeLeftWindow.SetActive(true);
         hoursLabel.text = ts.Hours.ToString();
@@ -176,7 +176,6 @@ public class SnowmanBossController : MonoBehaviour {
 
     public bool EventCompleted()
 	{
-		var completed = true;
 		foreach (var go in snowmenPrefabs)
 		{
 			if (!IsMobKilled(go))
@@ -185,7 +184,7 @@ public class SnowmanBossController : MonoBehaviour {
 			}
 		}
 
-		return completed;
+		return true;
 	}
 
 	private bool TimeForEvent()
@@ -236,8 +235,7 @@ public class SnowmanBossController : MonoBehaviour {
 	private string KeyForObj(GameObject o)
 	{
 		var stats = o.GetComponent<Stats>();
-		var name = stats.name;
-		return "velnotia_mob_dead_" + name;
+		return "velnotia_mob_dead_" + stats.name;
 
 	}
 
