@@ -17,10 +17,10 @@ public class SpawnWithEffect : MonoBehaviour
 
 	private void SpawnEffect()
 	{
-		var sp = (GameObject)Instantiate (effectPrefab);
-		sp.transform.position = transform.position;
+		var effect = Instantiate (effectPrefab);
+		effect.transform.position = transform.position;
 		// The effect object is destroyed after 5 seconds whatever its length.
-		Destroy (sp, 5);
+		Destroy (effect, 5);
 
 		StartCoroutine(EnableMob());
 	}
