@@ -88,7 +88,7 @@ public class RpgSystem : MonoBehaviour {
 
     public float GetXpPercents()
     {
-        return (float)CurrentXp / (float)MaxXp;
+        return (float)CurrentXp / MaxXp;
     }
 
     private void LevelUp()

@@ -102,7 +102,7 @@ public class WaveSpawner : MonoBehaviour {
 
         // The ray starts high above the zone and is cast straight down to find the terrain surface
         // under a random point.
-        float y = 3e2f;
+        float y = 300f;
 
         float min_x = transform.position.x - width/2;
         var x = min_x + Random.Range(0f, width);
