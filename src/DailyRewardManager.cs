@@ -37,13 +37,13 @@ public class DailyRewardManager : MonoBehaviour {
 		long dif = currentTime - LastCheckedTime;
 
 		// 86400000 ms is one day, so this is 172800000.
-		const int twoDays = 86400000 * 2;
+		const int twoDays = Velnotia.TimelineUtils.DAY_IN_MILLISECONS * 2;
 
 		// Within a day of the last claim nothing is shown.
-		if (dif < 86400000) {
+		if (dif < Velnotia.TimelineUtils.DAY_IN_MILLISECONS) {
 			return;
 		}
-		else if (dif >= 86400000 && dif < twoDays) {
+		else if (dif >= Velnotia.TimelineUtils.DAY_IN_MILLISECONS && dif < twoDays) {
 			RewardUser();
 		}
 		else if (dif > twoDays) {
