@@ -29,7 +29,7 @@ public class MobAi : IGrabbable
 
     private Coroutine _hideBodyCoroutine;
     private WanderState _state;
-    private AnimalBehaviorTest _target;
+    private AnimalBehaviorTest _behavior;
     private AnimalMotor _motor;
     private Stats _stats;
     private Vector3 _runDir;
@@ -99,7 +99,7 @@ public class MobAi : IGrabbable
         }
 
 
-        _target = GetComponent<AnimalBehaviorTest>();
+        _behavior = GetComponent<AnimalBehaviorTest>();
         // Random.Range with ints excludes the upper bound, so the first wander phase lasts 3 or 4
         // seconds.
         _timeLeft = Random.Range(3, 5);
@@ -116,7 +116,7 @@ public class MobAi : IGrabbable
             // of its live elements.
             _liveSys.onDied += OnRewardQuestItem;
         }
-        _target.OnAttackEnded += OnAttackEnded;
+        _behavior.OnAttackEnded += OnAttackEnded;
         _liveSys.onDied += OnDied;
         _liveSys.onHealthChanged += OnTakeDamage;
 
@@ -377,10 +377,10 @@ public class MobAi : IGrabbable
         switch (_state)
         {
             case WanderState.STATE_IDLE:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE);
                 break;
             case WanderState.STATE_WALKING:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING);
                 _motor.Walk();
                 break;
         }
@@ -488,7 +488,7 @@ public class MobAi : IGrabbable
 
         // Dead mobs keep their animator running so the death animation plays, but skip all AI and
         // knockback.
-        if (!_target.IsAlive)
+        if (!_behavior.IsAlive)
         {
             if (!_animator.enabled)
             {
@@ -536,7 +536,7 @@ public class MobAi : IGrabbable
                         // it has been out of range for runAwayTime.
                         _timeLeft = runAwayTime;
                     }
-                    _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING);
+                    _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING);
                     _motor.Run();
                     if (_timeLeft == 0)
                     {
@@ -577,7 +577,7 @@ public class MobAi : IGrabbable
                     }
                     else
                     {
-                        _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING);
+                        _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING);
                         _motor.Run();
                     }
                 }
@@ -594,7 +594,7 @@ public class MobAi : IGrabbable
                     }
 
                     transform.LookAt(RpgPlayerController.Instance.transform);
-                    _target.Attack();
+                    _behavior.Attack();
                 }
                 break;
         }

@@ -60,7 +60,7 @@ public class PetAi : MonoBehaviour
     /// </summary>
     private float ATTACK_TIME = 3f;
 
-    private AnimalBehaviorTest _target;
+    private AnimalBehaviorTest _behavior;
 
     private Velnotia.SimEngine.AnimalMotor _motor;
 
@@ -136,7 +136,7 @@ public class PetAi : MonoBehaviour
 
     void Start()
     {
-        _target = GetComponent<AnimalBehaviorTest>();
+        _behavior = GetComponent<AnimalBehaviorTest>();
         _motor = GetComponent<Velnotia.SimEngine.AnimalMotor>();
         _stats = GetComponent<Velnotia.SimEngine.Stats>();
         _animator = GetComponent<Animator>();
@@ -146,7 +146,7 @@ public class PetAi : MonoBehaviour
         _name = GetComponentInChildren<TextMesh>();
 
         // Components are fetched in Start and assumed present; a missing one throws on first use.
-        _target.OnAttackEnded += OnAttackEnded;
+        _behavior.OnAttackEnded += OnAttackEnded;
         _liveSys.onDied += OnDied;
         _liveSys.onHealthChanged += OnTakeDamage;
 
@@ -320,10 +320,10 @@ public class PetAi : MonoBehaviour
         switch (_wanderingState)
         {
             case WanderState.STATE_IDLE:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE, false);
                 break;
             case WanderState.STATE_WALKING:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING, false);
                 _motor.Walk();
                 break;
         }
@@ -516,7 +516,7 @@ public class PetAi : MonoBehaviour
                         RunToPlayerForward();
                     }
 
-                    _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
+                    _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
                     _motor.Run();
 
                 }
@@ -535,7 +535,7 @@ public class PetAi : MonoBehaviour
                     else
                     {
                         LookAtTarget();
-                        _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
+                        _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
                         _motor.Run();
                     }
                 }
@@ -544,11 +544,11 @@ public class PetAi : MonoBehaviour
             case AiState.STATE_ATTACKING:
                 LookAtTarget();
                 // Stays attacking until OnAttackEnded or the attack timer changes the state.
-                _target.Attack();
+                _behavior.Attack();
                 break;
             case AiState.STATE_EATING:
                 LookAtTarget();
-                _target.Eat();
+                _behavior.Eat();
                 break;
         }
     }

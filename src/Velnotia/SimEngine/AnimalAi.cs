@@ -9,7 +9,7 @@ namespace Velnotia.SimEngine
 [RequireComponent(typeof (AnimalBehaviorTest))]
 public class AnimalAi : MonoBehaviour
 {
-    private AnimalBehaviorTest _target;
+    private AnimalBehaviorTest _behavior;
     private float _timeLeft;
     private AnimalMotor _motor;
     private Stats _stats;
@@ -43,7 +43,7 @@ public class AnimalAi : MonoBehaviour
 
     private void Awake()
     {
-        _target = GetComponent<AnimalBehaviorTest>();
+        _behavior = GetComponent<AnimalBehaviorTest>();
         // The int overload of Random.Range excludes the max, so the first wander step lasts 3 or 4
         // seconds.
         _timeLeft = Random.Range(3, 5);
@@ -54,7 +54,7 @@ public class AnimalAi : MonoBehaviour
         _hpBar = GetComponent<HealthBarWorld>();
 
         // These handlers are attached once here and this class never detaches them.
-        _target.OnAttackEnded += OnAttackEnded;
+        _behavior.OnAttackEnded += OnAttackEnded;
         _liveSys.onDied += OnDied;
         _liveSys.onHealthChanged += OnTakeDamage;
     }
@@ -167,12 +167,12 @@ public class AnimalAi : MonoBehaviour
         switch (_state)
         {
             case WanderState.STATE_IDLE:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_IDLE, false);
                 
                 break;
 
             case WanderState.STATE_WALKING:
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_WALKING, false);
                 _motor.Walk();
                 break;
 
@@ -217,7 +217,7 @@ public class AnimalAi : MonoBehaviour
             return;
         }
         // Dead animals keep animating but make no decisions.
-        if (!_target.IsAlive)
+        if (!_behavior.IsAlive)
         {
             if (!_animator.enabled)
                 _animator.enabled = true;
@@ -243,7 +243,7 @@ public class AnimalAi : MonoBehaviour
                 {
                     _timeLeft = runAwayTime;
                 }
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
                 _motor.Run();
                 if (_timeLeft == 0)
                 {
@@ -259,7 +259,7 @@ public class AnimalAi : MonoBehaviour
 
                 transform.LookAt(PlayerControllerTest.playerObject.transform);
 
-                _target.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
+                _behavior.EnableState(AnimalBehaviorTest.AnimalState.ANIMAL_RUNNING, false);
                 _motor.Run();
 
                 // OnAttack runs once on entry; ATTACKING then calls Attack every frame until
@@ -283,7 +283,7 @@ public class AnimalAi : MonoBehaviour
                 break;
 
             case AiState.STATE_ATTACKING:
-                _target.Attack();
+                _behavior.Attack();
                 break;
 
             default:
