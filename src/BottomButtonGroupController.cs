@@ -30,7 +30,7 @@ public class BottomButtonGroupController : MonoBehaviour
     /// </summary>
     public void SetCurrentSelectedSkin()
     {
-        int currentSkin = SkinManager.Instance.GetCurrentSkinData();
+        int currentSkin = SkinManager.Instance.GetCurrentSkinIndex();
         SetPressed(currentSkin);
         CanvasController.Instance.SetStateSkinPrice(false);
     }

@@ -27,7 +27,7 @@ public class SkinChangerButtonViewController : MonoBehaviour
 	public void SetCurrentSelectedSkin()
 	{
 		// The returned value is used directly as the button index.
-		int index = SkinManager.Instance.GetCurrentSkinData ();
+		int index = SkinManager.Instance.GetCurrentSkinIndex ();
 		SetPressed (index);
 		CanvasController.Instance.SetStateSkinPrice (false);
 	}

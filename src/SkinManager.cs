@@ -38,7 +38,7 @@ public class SkinManager : MonoBehaviour
     /// <summary>
     /// The index in skinsData of the target's saved skin.
     /// </summary>
-    public int GetCurrentSkinData()
+    public int GetCurrentSkinIndex()
     {
         var target = Target;
         if (target == null)
